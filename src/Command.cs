@@ -61,7 +61,7 @@ namespace AutomatedScriptUtility
           iError = network.M2AuthenticateWithPassword(this.DisplayAddress, this.AccessTimeout, this.Password, this.SendAsHash);
           DateTime now = DateTime.Now;
           Log e;
-          if (iError != V15NetLib.V15NetError.V15N_SUCCESS)
+          if (iError != V15NetLib.V15NetError.NO_ERROR)
             e = new Log(iError.ToString(), "M2 Authenticate", System.Drawing.Color.LightPink, now, commName, "Address: " + (object) this.DisplayAddress + "\nAccess timeout: " + this.AccessTimeout.ToString() + "\nPassword: ********" + "\nSend as hash: " + this.SendAsHash.ToString());
           else
             e = new Log("OK", "M2 Authenticate", System.Drawing.Color.LightGreen, now, commName, "Address: " + (object) this.DisplayAddress + "\nAccess timeout: " + this.AccessTimeout.ToString() + "\nPassword: ********" + "\nSend as hash: " + this.SendAsHash.ToString());
@@ -84,7 +84,7 @@ namespace AutomatedScriptUtility
           iError = network.M2BlankDisplay(this.DisplayAddress);
           DateTime now = DateTime.Now;
           Log e;
-          if (iError != V15NetLib.V15NetError.V15N_SUCCESS)
+          if (iError != V15NetLib.V15NetError.NO_ERROR)
             e = new Log(iError.ToString(), "M2 Blank Display", System.Drawing.Color.LightPink, now, commName, "Address: " + this.DisplayAddress.ToString());
           else
             e = new Log("OK", "M2 Blank Display", System.Drawing.Color.LightGreen, now, commName, "Address: " + this.DisplayAddress.ToString());
@@ -107,7 +107,7 @@ namespace AutomatedScriptUtility
           iError = network.M2CloseAuthentication(this.DisplayAddress);
           DateTime now = DateTime.Now;
           Log e;
-          if (iError != V15NetLib.V15NetError.V15N_SUCCESS)
+          if (iError != V15NetLib.V15NetError.NO_ERROR)
             e = new Log(iError.ToString(), "M2 Close Authentication", System.Drawing.Color.LightPink, now, commName, "Address: " + this.DisplayAddress.ToString());
           else
             e = new Log("OK", "M2 Close Authentication", System.Drawing.Color.LightGreen, now, commName, "Address: " + this.DisplayAddress.ToString());
@@ -145,7 +145,7 @@ namespace AutomatedScriptUtility
           iError = network.M2DeleteFile(this.DisplayAddress, this.FileName);
           DateTime now = DateTime.Now;
           Log e;
-          if (iError != V15NetLib.V15NetError.V15N_SUCCESS)
+          if (iError != V15NetLib.V15NetError.NO_ERROR)
             e = new Log(iError.ToString(), "M2 Delete File", System.Drawing.Color.LightPink, now, commName, "Address: " + this.DisplayAddress.ToString() + "\nFile name: " + this.FileName);
           else
             e = new Log("OK", "M2 Delete File", System.Drawing.Color.LightGreen, now, commName, "Address: " + this.DisplayAddress.ToString() + "\nFile name: " + this.FileName);
@@ -212,7 +212,7 @@ namespace AutomatedScriptUtility
           iError = network.M2GetFile(this.DisplayAddress, this.FileName, out lpvFileData, this.Compress);
           DateTime now = DateTime.Now;
           Log e;
-          if (iError != V15NetLib.V15NetError.V15N_SUCCESS)
+          if (iError != V15NetLib.V15NetError.NO_ERROR)
           {
             e = new Log(iError.ToString(), "M2 Get File", System.Drawing.Color.LightPink, now, commName, "Address: " + this.DisplayAddress.ToString() + "\nFile name: " + this.FileName + "\nCompressed: " + this.Compress.ToString());
           }
@@ -256,7 +256,7 @@ namespace AutomatedScriptUtility
           iError = network.M2GetRunningMessageName(this.DisplayAddress, ref this.messageName, ref this.plID, ref this.frameNumber);
           DateTime now = DateTime.Now;
           Log e;
-          if (iError != V15NetLib.V15NetError.V15N_SUCCESS)
+          if (iError != V15NetLib.V15NetError.NO_ERROR)
           {
             e = new Log(iError.ToString(), "M2 Get Running Message", System.Drawing.Color.LightPink, now, commName, "Address: " + this.DisplayAddress.ToString() + "\nMessage: N/A");
           }

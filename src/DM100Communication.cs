@@ -3,6 +3,7 @@ using System.Linq;
 using System.Text;
 using System.IO.Ports;
 using System.Threading;
+using AutomatedScriptUtility.DM100_Commands;
 
 namespace AutomatedScriptUtility
 {

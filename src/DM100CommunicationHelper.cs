@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using AutomatedScriptUtility.DM100_Commands;
 
 namespace AutomatedScriptUtility
 {

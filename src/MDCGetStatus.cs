@@ -83,11 +83,11 @@ namespace AutomatedScriptUtility
 
         public string GetDimmingType(DimmingType dim)
         {
-            if (dim == DimmingType.DIMMING_MANUAL)
+            if (dim == DimmingType.DIM_AUTO)
             {
                 return "Auto";
             }
-            else if (dim == DimmingType.DIMMING_AUTO)
+            else if (dim == DimmingType.DIM_MANUAL)
             {
                 return "Manual";
             }
@@ -140,15 +140,15 @@ namespace AutomatedScriptUtility
 
         public string GetCom2Protocol(Com2Protocol com)
         {
-            if (com == Com2Protocol.COM2PROTOCOL_DATAVIEW)
+            if (com == Com2Protocol.Com2Protocol_DataView)
             {
                 return "DataView";
             }
-            else if(com == Com2Protocol.COM2PROTOCOL_ENCAP_RTDP_STANDARD)
+            else if(com == Com2Protocol.Com2Protocol_EncapsulatedStandardRTD)
             {
                 return "Encapsulated Standard RTD";
             }
-            else if(com == Com2Protocol.COM2PROTOCOL_ERTDP_STANDARD)
+            else if(com == Com2Protocol.Com2Protocol_EnhancedRTD)
             {
                 return "Enhanced RTD";
             }

@@ -62,9 +62,9 @@ namespace AutomatedScriptUtility
 
         public string GetOption()
         {
-            if (Option == RunScheduleMode.RUNSCHED_ENABLE_BRIGHTNESS)
-                return "Enable Brightness";
-            else if (Option == RunScheduleMode.RUNSCHED_NORMAL)
+            if (Option == RunScheduleMode.RunScheduleImmediate)
+                return "Immediate";
+            else if (Option == RunScheduleMode.RunScheduleNormal)
                 return "Normal";
             else
                 return "";

@@ -79,7 +79,7 @@ namespace AutomatedScriptUtility
 
                 string name = this.CommName;
 
-                if (this.RTDType == RTDDataType.STRING)
+                if (this.RTDType == RTDDataType.TEXT)
                 {
                     iError = network.MdcSendRTD(this.DisplayAddress, this.Offset, this.Length, this.Data);
                 }

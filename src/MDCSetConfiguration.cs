@@ -86,7 +86,7 @@ namespace AutomatedScriptUtility
                 iError = network.MdcSetConfiguration(this.DisplayAddress, this.DisplayName, this.Param1, this.Param2, this.Param3, this.DisplayColor, this.Com2Protocol, this.Com2Param);
                 Log LogData;
                 DateTime TS = DateTime.Now;
-                if (iError != V15NetLib.V15NetError.V15NetSuccess)
+                if (iError != V15NetLib.V15NetError.NO_ERROR)
                 {
                     LogData = new Log(iError.ToString(), "MDC Set Configuration",
                         Color.LightPink, TS, CName, "Address: " + this.DisplayAddress.ToString()
@@ -115,7 +115,7 @@ namespace AutomatedScriptUtility
                 { //Try to ping back after reset
                     iError = network.Connect();
                     iError = network.Ping(this.DisplayAddress, ref responseTime);
-                    if (iError == V15NetLib.V15NetError.V15NetSuccess)
+                    if (iError == V15NetLib.V15NetError.NO_ERROR)
                     {
                         connected = true;
                         return;
@@ -132,11 +132,11 @@ namespace AutomatedScriptUtility
         {
             switch (DisplayColor)
             {
-                case V15NetLib.DisplayColor.DisplayColor_Monochrome:
+                case V15NetLib.DisplayColor.COLORTECH_MONOCHROME:
                     return "Monochrome";
-                case V15NetLib.DisplayColor.DisplayColor_Rgb:
+                case V15NetLib.DisplayColor.COLORTECH_RGB:
                     return "RGB";
-                case V15NetLib.DisplayColor.DisplayColor_Tricolor:
+                case V15NetLib.DisplayColor.COLORTECH_TRICOLOR:
                     return "Tricolor";
                 default:
                     return "";

@@ -129,7 +129,7 @@ namespace AutomatedScriptUtility
                     this.EventType, this.RTDOffset, this.Justification, this.MessageName, this.StartValue,
                     this.EndValue, this.CountValue, this.CountInterval);
                 DateTime TS = DateTime.Now;
-                if (iError != V15NetLib.V15NetError.V15NetSuccess)
+                if (iError != V15NetLib.V15NetError.NO_ERROR)
                 {
                     LogData = new Log(iError.ToString(), "MDC Set Counter", Color.LightPink, TS, CName,
                         "Address: " + this.DisplayAddress.ToString() + "\nTimer: " + GetTimer() + "\nOption: " 

@@ -35,7 +35,7 @@ namespace AutomatedScriptUtility
                 iError = network.MdcSetDefaultMessage(this.DisplayAddress, this.Mode, this.MessageName);
                 Log LogData;
                 DateTime TS = DateTime.Now;
-                if (iError != V15NetLib.V15NetError.V15NetSuccess)
+                if (iError != V15NetLib.V15NetError.NO_ERROR)
                 {
                     LogData = new Log(iError.ToString(), "MDC Set Default Message", Color.LightPink, TS,
                         CName, "Address: " + this.DisplayAddress.ToString() + "\nMode: " + this.Mode.ToString() 

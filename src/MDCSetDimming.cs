@@ -35,7 +35,7 @@ namespace AutomatedScriptUtility
                 iError = network.MdcSetDimming(this.DisplayAddress, this.Type, this.DimmingLevel);
                 Log LogData;
                 DateTime TS = DateTime.Now;
-                if (iError != V15NetLib.V15NetError.V15NetSuccess)
+                if (iError != V15NetLib.V15NetError.NO_ERROR)
                 {
                     LogData = new Log(iError.ToString(), "MDC Set Dimming", Color.LightPink, TS,
                         CName, "Address: " + this.DisplayAddress.ToString() + "\nDimming type: " + GetDimmingType() 
@@ -55,11 +55,11 @@ namespace AutomatedScriptUtility
         {
             switch (Type)
             {
-                case V15NetLib.DimmingType.DimmingType_Auto:
+                case V15NetLib.DimmingType.DIM_AUTO:
                     return "Auto";
-                case V15NetLib.DimmingType.DimmingType_Manual:
+                case V15NetLib.DimmingType.DIM_MANUAL:
                     return "Manual";
-                case V15NetLib.DimmingType.DimmingType_Schedule:
+                case V15NetLib.DimmingType.DIM_SCHEDULE:
                     return "Schedule";
                 default:
                     return "";

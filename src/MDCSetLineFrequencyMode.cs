@@ -27,7 +27,7 @@ namespace AutomatedScriptUtility
                 iError = network.MdcSetLineFrequencyMode(this.DisplayAddress, this.Mode);
                 Log LogData;
                 DateTime TS = DateTime.Now;
-                if (iError != V15NetLib.V15NetError.V15NetSuccess)
+                if (iError != V15NetLib.V15NetError.NO_ERROR)
                 {
                     LogData = new Log(iError.ToString(), "MDC Set Line Freq Mode", Color.LightPink, TS,
                         CName, "Address: " + this.DisplayAddress.ToString() + "\nMode: " + this.Mode.ToString());

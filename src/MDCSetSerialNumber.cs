@@ -27,7 +27,7 @@ namespace AutomatedScriptUtility
                 iError = network.MdcSetSerialNumber(this.DisplayAddress, this.SerialNumber);
                 Log LogData;
                 DateTime TS = DateTime.Now;
-                if (iError != V15NetLib.V15NetError.V15NetSuccess)
+                if (iError != V15NetLib.V15NetError.NO_ERROR)
                 {
                     LogData = new Log(iError.ToString(), "MDC Set Serial Number", Color.LightPink, TS,
                         CName, "Address: " + this.DisplayAddress.ToString() + "\nSerial number: " + this.SerialNumber.ToString());

@@ -27,7 +27,7 @@ namespace AutomatedScriptUtility
                 iError = network.MdcSetSoftwareAddress(this.DisplayAddress, this.SoftwareAddress);
                 Log LogData;
                 DateTime TS = DateTime.Now;
-                if (iError != V15NetLib.V15NetError.V15NetSuccess)
+                if (iError != V15NetLib.V15NetError.NO_ERROR)
                 {
                     LogData = new Log(iError.ToString(), "MDC Set Software Address", Color.LightPink, TS,
                         CName, "Address: " + this.DisplayAddress.ToString() + "\nSoftware address: " + this.SoftwareAddress.ToString());

@@ -44,7 +44,7 @@ namespace AutomatedScriptUtility
 
                 Log LogData;
                 DateTime TS = DateTime.Now;
-                if (iError != V15NetLib.V15NetError.V15NetSuccess)
+                if (iError != V15NetLib.V15NetError.NO_ERROR)
                 {
                     LogData = new Log(iError.ToString(), "MDC Set Time", Color.LightPink, TS, CName,
                         "Address: " + this.DisplayAddress.ToString() + "\nTime: " + value.ToString());

@@ -35,7 +35,7 @@ namespace AutomatedScriptUtility
                 iError = network.MdcStartCounter(this.DisplayAddress, this.TimerID, this.Reset);
                 Log LogData;
                 DateTime TS = DateTime.Now;
-                if (iError != V15NetLib.V15NetError.V15NetSuccess)
+                if (iError != V15NetLib.V15NetError.NO_ERROR)
                 {
                     LogData = new Log(iError.ToString(), "MDC Start Counter", Color.LightPink, TS,
                         CName, "Address: " + this.DisplayAddress.ToString() + "\nTimer ID: " + this.TimerID.ToString() 

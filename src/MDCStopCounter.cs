@@ -27,7 +27,7 @@ namespace AutomatedScriptUtility
                 iError = network.MdcStopCounter(this.DisplayAddress, this.TimerID);
                 Log LogData;
                 DateTime TS = DateTime.Now;
-                if (iError != V15NetLib.V15NetError.V15NetSuccess)
+                if (iError != V15NetLib.V15NetError.NO_ERROR)
                 {
                     LogData = new Log(iError.ToString(), "MDC Stop Counter", Color.LightPink, TS,
                         CName, "Address: " + this.DisplayAddress.ToString() + "\nTimer ID: " + this.TimerID.ToString());

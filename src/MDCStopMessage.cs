@@ -27,7 +27,7 @@ namespace AutomatedScriptUtility
                 iError = network.MdcStopMessage(this.DisplayAddress, messageName);
                 Log LogData;
                 DateTime TS = DateTime.Now;
-                if (iError != V15NetLib.V15NetError.V15NetSuccess)
+                if (iError != V15NetLib.V15NetError.NO_ERROR)
                 {
                     LogData = new Log(iError.ToString(), "MDC Stop Message", Color.LightPink, TS,
                         CName, "Address: " + this.DisplayAddress.ToString() + "\nMessage: " + this.MessageName);

@@ -19,7 +19,7 @@ namespace AutomatedScriptUtility
                 iError = network.MdcStopSchedule(this.DisplayAddress);
                 Log LogData;
                 DateTime TS = DateTime.Now;
-                if (iError != V15NetLib.V15NetError.V15NetSuccess)
+                if (iError != V15NetLib.V15NetError.NO_ERROR)
                 {
                     LogData = new Log(iError.ToString(), "MDC Stop Schedule", Color.LightPink, TS,
                         CName, "Address: " + this.DisplayAddress.ToString());

@@ -27,7 +27,7 @@ namespace AutomatedScriptUtility
                 iError = network.MdcTestPattern(this.DisplayAddress, this.Pattern);
                 Log LogData;
                 DateTime TS = DateTime.Now;
-                if (iError != V15NetLib.V15NetError.V15NetSuccess)
+                if (iError != V15NetLib.V15NetError.NO_ERROR)
                 {
                     LogData = new Log(iError.ToString(), "MDC Test Pattern", Color.LightPink, TS,
                         CName, "Address: " + this.DisplayAddress.ToString() + "\nPattern: " + GetPattern());

@@ -1,42 +1,17 @@
+using System;
+using System.Drawing;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace AutomatedScriptUtility
 {
-	public class M2Authenticate
+	public enum RTDDataType
 	{
-		string AccessPassword = "0000000";
-		bool AsHex = false;
-		int Timeout = 30;
-		bool ShowEventMessage = false;
-
-		public bool SendAsHash
-		{
-			get{return AsHex;}
-			set{AsHex = value;}
-		}
-
-		public string Password
-		{
-			get{return AccessPassword;}
-			set{AccessPassword = value;}
-		}
-
-		public int AccessTimeout
-		{
-			get{return Timeout;}
-			set{Timeout = value;}
-		}
-
-		public string DisplayAddress
-		{
-			get{return DeviceAddress;}
-			set{DeviceAddress = value;}
-		}
-
-		string DeviceAddress = "00000";
+		TEXT,
+		FILE
 	}
 
-	public class DelayCommand
+	public class DelayCommand : Command
 	{
 		
 		int ms = 0;
@@ -59,57 +34,41 @@ namespace AutomatedScriptUtility
 			get{return ms;}
 			set{ms = value;}
 		}
-	}
 
-	public class MDCStartCounter
-	{
-		public string DisplayAddress = "00000";
-		public int TimerID = 0;
-		public bool Reset = true;
-	}
+		public DelayCommand(int milliSeconds)
+		{
+			this.MilliSeconds = milliSeconds;
+		}
 
-	public class MDCStopCounter
-	{
-		public string DisplayAddress = "00000";
-		public int TimerID = 0;
-	}
+		public DelayCommand(int milliSeconds, bool reconnect)
+		{
+			this.MilliSeconds = milliSeconds;
+			this.Reconnect = reconnect;
+		}
 
-	public class MDCSetCounter
-	{
-		public string DisplayAddress = "00000";
-		public int Timer = 0;
-		public int EventType = 0;
-		public int Option = 0;
-		public int CountType = 0;
-		public int RTDOffset = 0;
-		public int Justification = 0;
-		public int CountInterval = 0;
-		public string MessageName = "";
-		public int StartValue = 0;
-		public int EndValue = 0;
-		public int CountValue = 0;
-	}
-
-	public class MDCSetDimming
-	{
-		public string DisplayAddress = "00000";
-		public V15NetLib.DimmingType Type = V15NetLib.DimmingType.Manual;
-		public int DimmingLevel = 100;
-
-	}
-
-	public class MDCRunMessage
-	{
-		public string DisplayAddress = "00000";
-		public string MessageName = "";
-		public bool RunImmediately = true;
-		public int RunTimes;
-	}
-
-	public class MDCStopMessage
-	{
-		public string DisplayAddress = "00000";
-		public string MessageName = "";
+		public override void Execute(V15NetLib.V15NetworkClass network, V15NetLib.V15NetError iError)
+		{
+			if (frmMain.cancellationPending)
+				return;
+			string commName = this.CommName;
+			DateTime end = DateTime.Now.AddMilliseconds(this.MilliSeconds);
+			while (DateTime.Now < end && !frmMain.cancellationPending)
+			{
+				Thread.Sleep(Math.Max(1, Math.Min(50, (int)(end - DateTime.Now).TotalMilliseconds)));
+			}
+			iError = V15NetLib.V15NetError.NO_ERROR;
+			if (this.Reconnect && !frmMain.cancellationPending)
+			{
+				network.Disconnect();
+				iError = network.Connect();
+			}
+			Log e;
+			if (iError != V15NetLib.V15NetError.NO_ERROR)
+				e = new Log(iError.ToString(), "Delay", Color.LightPink, DateTime.Now, commName, "Milliseconds: " + this.MilliSeconds.ToString() + "\nReconnect: " + this.Reconnect.ToString());
+			else
+				e = new Log("OK", "Delay", Color.LightGreen, DateTime.Now, commName, "Milliseconds: " + this.MilliSeconds.ToString() + "\nReconnect: " + this.Reconnect.ToString());
+			this.FireLog(e);
+		}
 	}
 
 	public class MDCDeleteFile
@@ -124,137 +83,53 @@ namespace AutomatedScriptUtility
 		public string FileName = "";
 	}
 
-	public class MDCResetDisplay
+	public class MDCBlankDisplay : Command
 	{
-		public string DisplayAddress = "00000";
-		public bool ClearMemory = false;
-		public int Retries = 3;
+		public MDCBlankDisplay(byte address)
+		{
+			this.DisplayAddress = address;
+		}
+
+		public override void Execute(V15NetLib.V15NetworkClass network, V15NetLib.V15NetError iError)
+		{
+			if (frmMain.cancellationPending)
+				return;
+			string commName = this.CommName;
+			iError = network.MdcBlankDisplay(this.DisplayAddress);
+			Log e;
+			if (iError != V15NetLib.V15NetError.NO_ERROR)
+				e = new Log(iError.ToString(), "MDC Blank Display", Color.LightPink, DateTime.Now, commName, "Address: " + this.DisplayAddress.ToString());
+			else
+				e = new Log("OK", "MDC Blank Display", Color.LightGreen, DateTime.Now, commName, "Address: " + this.DisplayAddress.ToString());
+			this.FireLog(e);
+		}
 	}
 
-	public class MDCGetStatus
+	public class Ping : Command
 	{
-		public string DisplayAddress = "00000";
-	}
+		public Ping(byte address)
+		{
+			this.DisplayAddress = address;
+		}
 
-	public class MDCGetMessageList
-	{
-		public string DisplayAddress = "00000";
-	}
-
-	public class MDCGetMessage
-	{
-		public string DisplayAddress = "00000";
-		public string MessageName = "";
-		public string FileName = "GetMessage.xml";
-	}
-
-	public class MDCRemoveMessage
-	{
-		public string DisplayAddress = "00000";
-		public string MessageName = "";
-	}
-
-	public class MDCGetGraphicList
-	{
-		public string DisplayAddress = "00000";
-	}
-
-	public class MDCGetGraphic
-	{
-		public string DisplayAddress = "00000";
-		public string GraphicName = "";
-		public string FileName = "GetGraphic.xxx";
-		public int Height = 256;
-		public int Width = 256;
-	}
-
-	public class MDCRemoveGraphic
-	{
-		public string DisplayAddress = "00000";
-		public string GraphicName = "";
-	}
-
-	public class MDCBlankDisplay
-	{
-		public string DisplayAddress = "00000";
-	}
-
-	public class MDCSetConfiguration
-	{
-		public string DisplayAddress = "00000";
-		public string DisplayName = "";
-		public string Param1 = "";
-		public string Param2 = "";
-		public string Param3 = "";
-		public V15NetLib.DisplayColor DisplayColor = V15NetLib.DisplayColor.Green;
-		public V15NetLib.CommProtocol Com2Protocol = V15NetLib.CommProtocol.DataSource;
-		public string Com2Param = "";
-		public int Retries = 3;
-	}
-
-	public class MDCSetTime
-	{
-		public string DisplayAddress = "00000";
-		public string Time = "080000";
-		public bool UseCurrentTime = true;
-	}
-	public class Ping
-	{
-		public string DisplayAddress = "00000";
-	}
-
-	public class MDCTestPattern
-	{
-		public string DisplayAddress = "00000";
-		public string Pattern = "00";
-	}
-
-	public class MDCSetDefaultMessage
-	{
-		public string DisplayAddress = "00000";
-		public string MessageName = "";
-		public V15NetLib.Mode Mode = V15NetLib.Mode.Append;
-	}
-
-	public class MDCSendMessage
-	{
-		public string DisplayAddress = "00000";
-		public string FileName = "";
-		public string DestFileName = "";
-	}
-
-	public class MDCSetSerialNumber
-	{
-		public string DisplayAddress = "00000";
-		public string SerialNumber = "00000";
-	}
-
-	public class MDCSendRTD
-	{
-		public string DisplayAddress = "00000";
-		public string Data = "";
-		public int Offset = 0;
-		public int Length;
-		public RTDType RTDType = RTDType.Text;
-		public string DataFilePath = "";
-	}
-
-	public class MDCSendGraphic
-	{
-		public V15NetLib.DisplayColor DisplayColor = V15NetLib.DisplayColor.Green;
-		public string DisplayAddress = "00000";
-		public string FileName = "";
-		public int Width = 256;
-		public int Height = 256;
+		public override void Execute(V15NetLib.V15NetworkClass network, V15NetLib.V15NetError iError)
+		{
+			if (frmMain.cancellationPending)
+				return;
+			string commName = this.CommName;
+			int responseTime = 0;
+			iError = network.Ping(this.DisplayAddress, ref responseTime);
+			Log e;
+			if (iError != V15NetLib.V15NetError.NO_ERROR)
+				e = new Log(iError.ToString(), "Ping", Color.LightPink, DateTime.Now, commName, "Address: " + this.DisplayAddress.ToString());
+			else
+				e = new Log("OK", "Ping", Color.LightGreen, DateTime.Now, commName, "Address: " + this.DisplayAddress.ToString() + "\nResponse time: " + responseTime.ToString() + " ms");
+			this.FireLog(e);
+		}
 	}
 
 	public class MDCSetModuleMapping
 	{
-	}
-	public class MDCSetLineFrequencyMode
-	{
-		public string DisplayAddress = "00000";
-		public LineFrequencyMode Mode = LineFrequencyMode.Auto;
 	}
 
 	public class MDCGetBroadcastAddresses
@@ -262,47 +137,45 @@ namespace AutomatedScriptUtility
 		public string DisplayAddress = "00000";
 	}
 
-	public class MDCSetSoftwareAddress
+	public class MDCAddToSchedule : Command
 	{
-		public string DisplayAddress = "00000";
-		public string SoftwareAddress = "";
-	}
-
-	public class MDCStopSchedule
-	{
-		public string DisplayAddress = "00000";
-		public bool AutoDelete = true;
-	}
-
-	public class MDCRunSchedule
-	{
-		public string DisplayAddress = "00000";
-		public V15NetLib.ScheduleOption Option = V15NetLib.ScheduleOption.OneTime;
-	}
-
-	public class MDCSetTemperatureOffset
-	{
-		public string DisplayAddress = "00000";
-		public float Offset = 0f;
-	}
-
-	public class MDCSendSchedule
-	{
-		public string DisplayAddress = "00000";
-		public string FileName = "";
-		public V15NetLib.ScheduleOption Mode = V15NetLib.ScheduleOption.OneTime;
-	}
-
-	public class MDCAddToSchedule
-	{
-		public string DisplayAddress = "00000";
-		public string ScheduleEvent = "00000";
-		public string DateOn = "000101";
-		public string DateOff = "000101";
-		public string Days = "0000000";
+		public V15NetLib.ScheduleEventType ScheduleEvent;
+		public DateTime DateOn;
+		public DateTime DateOff;
+		public byte Days;
 		public string MessageName = "";
-		public V15NetLib.DimmingType DimmingType = V15NetLib.DimmingType.Manual;
-		public int Level = 0;
+		public V15NetLib.DimmingType DimmingType;
+		public byte Level = 0;
 		public bool EraseMessageWhenFinished = false;
+
+		public MDCAddToSchedule(byte address, bool eraseMessageWhenFinished, V15NetLib.ScheduleEventType scheduleEvent, DateTime dateOn, DateTime dateOff, byte days, string messageName, V15NetLib.DimmingType dimmingType, byte level)
+		{
+			this.DisplayAddress = address;
+			this.EraseMessageWhenFinished = eraseMessageWhenFinished;
+			this.ScheduleEvent = scheduleEvent;
+			this.DateOn = dateOn;
+			this.DateOff = dateOff;
+			this.Days = days;
+			this.MessageName = messageName;
+			this.DimmingType = dimmingType;
+			this.Level = level;
+		}
+
+		public override void Execute(V15NetLib.V15NetworkClass network, V15NetLib.V15NetError iError)
+		{
+			if (frmMain.cancellationPending)
+				return;
+			string commName = this.CommName;
+			iError = network.MdcAddToSchedule(this.DisplayAddress, this.EraseMessageWhenFinished, this.ScheduleEvent, this.DateOn, this.DateOff, this.Days, this.MessageName, this.DimmingType, this.Level);
+			string details = "Address: " + this.DisplayAddress.ToString() + "\nEvent: " + this.ScheduleEvent.ToString() + "\nDate on: " + this.DateOn.ToString() + "\nDate off: " + this.DateOff.ToString()
+				+ "\nDays: " + this.Days.ToString() + "\nMessage name: " + this.MessageName + "\nDimming type: " + this.DimmingType.ToString() + "\nDimming level: " + this.Level.ToString()
+				+ "\nErase message when finished: " + this.EraseMessageWhenFinished.ToString();
+			Log e;
+			if (iError != V15NetLib.V15NetError.NO_ERROR)
+				e = new Log(iError.ToString(), "MDC Add To Schedule", Color.LightPink, DateTime.Now, commName, details);
+			else
+				e = new Log("OK", "MDC Add To Schedule", Color.LightGreen, DateTime.Now, commName, details);
+			this.FireLog(e);
+		}
 	}
 }

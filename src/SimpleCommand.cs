@@ -89,7 +89,7 @@ namespace AutomatedScriptUtility
             commandDetails += "Scopes: " + Scopes + "\n";
             if (reply != null)
             {
-                iError = V15NetError.cV15NErr_OK;
+                iError = V15NetError.NO_ERROR;
 
                 if (reply.Count > 0)
                 {
@@ -110,7 +110,7 @@ namespace AutomatedScriptUtility
 
             DateTime time = DateTime.Now;
             Log log = null;
-            if (iError != V15NetError.cV15NErr_OK)
+            if (iError != V15NetError.NO_ERROR)
             {
                 log = new Log("Unknown", "Discovery", Color.LightPink, time, commandName, commandDetails);
             }

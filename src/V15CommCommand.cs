@@ -36,7 +36,7 @@ namespace AutomatedScriptUtility
                 Log log;
 
                 //  log command infomation
-                if (iError != V15NetError.V15_NET_NO_ERROR)
+                if (iError != V15NetError.NO_ERROR)
                     log = new Log(iError.ToString(), "M2 Get Status", Color.LightPink, DateTime.Now, commName,
                         "Address: " + DisplayAddress.ToString());
                 else
@@ -57,11 +57,11 @@ namespace AutomatedScriptUtility
         {
             switch (color)
             {
-                case V15NetLib.DisplayColor.DISPLAY_MONOCHROME:
+                case V15NetLib.DisplayColor.COLORTECH_MONOCHROME:
                     return "Monochrome";
-                case V15NetLib.DisplayColor.DISPLAY_TRICOLOR:
+                case V15NetLib.DisplayColor.COLORTECH_TRICOLOR:
                     return "Tricolor";
-                case V15NetLib.DisplayColor.DISPLAY_RGB:
+                case V15NetLib.DisplayColor.COLORTECH_RGB:
                     return "RGB";
             }
 
@@ -282,7 +282,7 @@ namespace AutomatedScriptUtility
                 Log log;
 
                 //  log command infomation
-                if (iError != V15NetError.V15_NET_NO_ERROR)
+                if (iError != V15NetError.NO_ERROR)
                     log = new Log(iError.ToString(), "M2 Insert Msg To Playlist", Color.LightPink, date, commName,
                         "Address: " + DisplayAddress.ToString()
                         + "\nMode: " + GetMode()
@@ -419,7 +419,7 @@ namespace AutomatedScriptUtility
                 Log log;
 
                 //  log command infomation
-                if (iError != V15NetError.V15_NET_NO_ERROR)
+                if (iError != V15NetError.NO_ERROR)
                     log = new Log(iError.ToString(), "M2 Move Playlist Entry", Color.LightPink, date, commName,
                         "Address: " + DisplayAddress.ToString()
                         + "\nMessage: " + MessageName
@@ -487,7 +487,7 @@ namespace AutomatedScriptUtility
                 Log log;
 
                 //  log command infomation
-                if (iError != V15NetError.V15_NET_NO_ERROR)
+                if (iError != V15NetError.NO_ERROR)
                     log = new Log(iError.ToString(), "M2 Remove Msg From Playlist", Color.LightPink, date, commName,
                         "Address: " + DisplayAddress.ToString()
                         + "\nMessage: " + MessageName
@@ -549,7 +549,7 @@ namespace AutomatedScriptUtility
                 Log log;
 
                 //  log command infomation
-                if (iError != V15NetError.V15_NET_NO_ERROR)
+                if (iError != V15NetError.NO_ERROR)
                     log = new Log(iError.ToString(),
                                   "M2 Rename File",
                                   Color.LightPink,
@@ -615,7 +615,7 @@ namespace AutomatedScriptUtility
                 Log log;
 
                 //  log command infomation
-                if (iError != V15NetError.V15_NET_NO_ERROR)
+                if (iError != V15NetError.NO_ERROR)
                     log = new Log(iError.ToString(),
                                   "M2 Reset Display",
                                   Color.LightPink,
@@ -644,7 +644,7 @@ namespace AutomatedScriptUtility
                     iError = network.Connect();
                     iError = network.Ping(DisplayAddress, ref mockAddress);
 
-                    if (iError == V15NetError.V15_NET_NO_ERROR)
+                    if (iError == V15NetError.NO_ERROR)
                     {
                         connected = true;
                         break;
@@ -691,7 +691,7 @@ namespace AutomatedScriptUtility
                 Log log;
 
                 //  log command infomation
-                if (iError != V15NetError.V15_NET_NO_ERROR)
+                if (iError != V15NetError.NO_ERROR)
                     log = new Log(iError.ToString(),
                                   "M2 Run Schedule",
                                   Color.LightPink,
@@ -763,7 +763,7 @@ namespace AutomatedScriptUtility
                 Log log;
 
                 //  log command infomation
-                if (iError != V15NetError.V15_NET_NO_ERROR)
+                if (iError != V15NetError.NO_ERROR)
                     log = new Log(iError.ToString(),
                                   "M2 Select Frame",
                                   Color.LightPink,
@@ -851,7 +851,7 @@ namespace AutomatedScriptUtility
                     FileInfo info = new FileInfo(ActualFileName);
 
                     //  log command infomation
-                    if (iError != V15NetError.V15_NET_NO_ERROR)
+                    if (iError != V15NetError.NO_ERROR)
                         log = new Log(iError.ToString(), "M2 Send File", Color.LightPink, date, commName,
                         "Address: " + DisplayAddress.ToString()
                             + "\nFile name: " + info.Name
@@ -959,7 +959,7 @@ namespace AutomatedScriptUtility
                 Log log;
 
                 //  log command infomation
-                if (iError != V15NetError.V15_NET_NO_ERROR)
+                if (iError != V15NetError.NO_ERROR)
                     log = new Log(iError.ToString(), "M2 Send RTD", Color.LightPink, date, commName,
                          "Address: " + DisplayAddress.ToString()
                          + "\nOffset: " + Offset.ToString()
@@ -1028,7 +1028,7 @@ namespace AutomatedScriptUtility
                 Log log;
 
                 //  log command infomation
-                if (iError != V15NetError.V15_NET_NO_ERROR)
+                if (iError != V15NetError.NO_ERROR)
                     log = new Log(iError.ToString(), "M2 Set Dimming", Color.LightPink, date, commName,
                         "Address: " + DisplayAddress.ToString()
                         + "\nDimming type: " + GetDimmingType()
@@ -1114,7 +1114,7 @@ namespace AutomatedScriptUtility
                 Log log;
 
                 //  log command infomation
-                if (iError != V15NetError.V15_NET_NO_ERROR)
+                if (iError != V15NetError.NO_ERROR)
                     log = new Log(iError.ToString(),
                                   "M2 Set Display Mode",
                                   Color.LightPink,
@@ -1147,7 +1147,7 @@ namespace AutomatedScriptUtility
                         iError = network.Connect();
                         iError = network.Ping(DisplayAddress, ref mockAddress);
 
-                        if (iError == V15NetError.V15_NET_NO_ERROR)
+                        if (iError == V15NetError.NO_ERROR)
                         {
                             connected = true;
                             break;

@@ -24,23 +24,23 @@ namespace AutomatedScriptUtility
                 switch (this.lstvCommands.SelectedItems[0].Text)
                 {
                     case "Blank Display":
-                        M2_Forms.Generic Dlg0 = new M2_Forms.Generic();
+                        Other_Forms.Generic Dlg0 = new Other_Forms.Generic();
                         Dlg0.Text = "Blank";
                         Dlg0.ShowDialog();
                         if (Dlg0.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2BlankDisplay Com00 = new M2_Commands.M2BlankDisplay(Dlg0.address);
+                        M2BlankDisplay Com00 = new M2BlankDisplay(Dlg0.address);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2BlankDisplay");
                         Node.Tag = Com00;
                         this.trvScript.SelectedNode.Expand();
                         break;
 
                     case "Reset Display":
-                        M2_Forms.Reset Dlg1 = new M2_Forms.Reset();
+                        Other_Forms.Reset Dlg1 = new Other_Forms.Reset();
                         Dlg1.ShowDialog();
                         if (Dlg1.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2ResetDisplay Com01 = new M2_Commands.M2ResetDisplay(Dlg1.address, Dlg1.clearmemory, Dlg1.retries);
+                        M2ResetDisplay Com01 = new M2ResetDisplay(Dlg1.address, Dlg1.clearmemory, Dlg1.retries);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2ResetDisplay");
                         Node.Tag = Com01;
                         this.trvScript.SelectedNode.Expand();
@@ -52,118 +52,118 @@ namespace AutomatedScriptUtility
                         Dlg2.ShowDialog();
                         if (Dlg2.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2SetTime Com02 = new M2_Commands.M2SetTime(Dlg2.Address, Dlg2.Time, Dlg2.UseCurrentTime);
+                        M2SetTime Com02 = new M2SetTime(Dlg2.Address, Dlg2.Time, Dlg2.UseCurrentTime);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2SetTime");
                         Node.Tag = Com02;
                         this.trvScript.SelectedNode.Expand();
                         break;
 
                     case "Authentication":
-                        M2_Forms.Authenticate Dlg3 = new M2_Forms.Authenticate();
+                        Other_Forms.Authenticate Dlg3 = new Other_Forms.Authenticate();
                         Dlg3.ShowDialog();
                         if (Dlg3.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2Authenticate Com03 = new M2_Commands.M2Authenticate(Dlg3.address, Dlg3.timeout, Dlg3.password, Dlg3.sendashash);
+                        M2Authenticate Com03 = new M2Authenticate(Dlg3.address, Dlg3.timeout, Dlg3.password, Dlg3.sendashash);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2Authenticate");
                         Node.Tag = Com03;
                         this.trvScript.SelectedNode.Expand();
                         break;
 
                     case "Close Authentication":
-                        M2_Forms.Generic Dlg4 = new M2_Forms.Generic();
+                        Other_Forms.Generic Dlg4 = new Other_Forms.Generic();
                         Dlg4.Text = "Close Authentication";
                         Dlg4.ShowDialog();
                         if (Dlg4.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2CloseAuthentication Com04 = new M2_Commands.M2CloseAuthentication(Dlg4.address);
+                        M2CloseAuthentication Com04 = new M2CloseAuthentication(Dlg4.address);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2CloseAuthentication");
                         Node.Tag = Com04;
                         this.trvScript.SelectedNode.Expand();
                         break;
 
                     case "Delete File":
-                        M2_Forms.DeleteFile Dlg5 = new M2_Forms.DeleteFile();
+                        Other_Forms.DeleteFile Dlg5 = new Other_Forms.DeleteFile();
                         Dlg5.ShowDialog();
                         if (Dlg5.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2DeleteFile Com05 = new M2_Commands.M2DeleteFile(Dlg5.address, Dlg5.filename);
+                        M2DeleteFile Com05 = new M2DeleteFile(Dlg5.address, Dlg5.filename);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2DeleteFile");
                         Node.Tag = Com05;
                         this.trvScript.SelectedNode.Expand();
                         break;
 
                     case "Get File":
-                        M2_Forms.GetFile Dlg6 = new M2_Forms.GetFile();
+                        Other_Forms.GetFile Dlg6 = new Other_Forms.GetFile();
                         Dlg6.ShowDialog();
                         if (Dlg6.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2GetFile Com06 = new M2_Commands.M2GetFile(Dlg6.address, Dlg6.filename, Dlg6.compress, Dlg6.savefilename);
+                        M2GetFile Com06 = new M2GetFile(Dlg6.address, Dlg6.filename, Dlg6.compress, Dlg6.savefilename);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2GetFile");
                         Node.Tag = Com06;
                         this.trvScript.SelectedNode.Expand();
                         break;
 
                     case "Rename File":
-                        M2_Forms.RenameFile Dlg7 = new M2_Forms.RenameFile();
+                        Other_Forms.RenameFile Dlg7 = new Other_Forms.RenameFile();
                         Dlg7.ShowDialog();
                         if (Dlg7.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2RenameFile Com07 = new M2_Commands.M2RenameFile(Dlg7.address, Dlg7.oldfilename, Dlg7.newfilename);
+                        M2RenameFile Com07 = new M2RenameFile(Dlg7.address, Dlg7.oldfilename, Dlg7.newfilename);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2RenameFile");
                         Node.Tag = Com07;
                         this.trvScript.SelectedNode.Expand();
                         break;
 
                     case "Send RTD":
-                        M2_Forms.SendRTD Dlg8 = new M2_Forms.SendRTD();
+                        Other_Forms.SendRTD Dlg8 = new Other_Forms.SendRTD();
                         Dlg8.ShowDialog();
                         if (Dlg8.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2SendRTD Com08 = new M2_Commands.M2SendRTD(Dlg8.RTDType, Dlg8.address, Dlg8.offset, Dlg8.length, Dlg8.updatedisplay, Dlg8.data, Dlg8.RTDDataFilePath);
+                        M2SendRTD Com08 = new M2SendRTD(Dlg8.RTDType, Dlg8.address, Dlg8.offset, Dlg8.length, Dlg8.updatedisplay, Dlg8.data, Dlg8.RTDDataFilePath);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2SendRTD");
                         Node.Tag = Com08;
                         this.trvScript.SelectedNode.Expand();
                         break;
 
                     case "Send File":
-                        M2_Forms.SendFile Dlg9 = new M2_Forms.SendFile();
+                        Other_Forms.SendFile Dlg9 = new Other_Forms.SendFile();
                         Dlg9.ShowDialog();
                         if (Dlg9.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2SendFile Com09 = new M2_Commands.M2SendFile(Dlg9.Address, Dlg9.FilePath, Dlg9.DestinationPath, Dlg9.Compress);
+                        M2SendFile Com09 = new M2SendFile(Dlg9.Address, Dlg9.FilePath, Dlg9.DestinationPath, Dlg9.Compress);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2SendFile");
                         Node.Tag = Com09;
                         this.trvScript.SelectedNode.Expand();
                         break;
 
                     case "Set Dimming":
-                        M2_Forms.SetDimming diag10 = new M2_Forms.SetDimming();
+                        Other_Forms.SetDimming diag10 = new Other_Forms.SetDimming();
                         diag10.ShowDialog();
                         if (diag10.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2SetDimming com10 = new M2_Commands.M2SetDimming(diag10.address, (V15NetLib.DimmingType)diag10.dimmingtype, diag10.dimminglevel);
+                        M2SetDimming com10 = new M2SetDimming(diag10.address, (V15NetLib.DimmingType)diag10.dimmingtype, diag10.dimminglevel);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2SetDimming");
                         Node.Tag = com10;
                         this.trvScript.SelectedNode.Expand();
                         break;
 
                     case "Run Schedule":
-                        M2_Forms.RunSchedule diag11 = new M2_Forms.RunSchedule();
+                        Other_Forms.RunSchedule diag11 = new Other_Forms.RunSchedule();
                         diag11.ShowDialog();
                         if (diag11.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2RunSchedule com11 = new M2_Commands.M2RunSchedule(diag11.address, diag11.schedulename);
+                        M2RunSchedule com11 = new M2RunSchedule(diag11.address, diag11.schedulename);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2RunSchedule");
                         Node.Tag = com11;
                         this.trvScript.SelectedNode.Expand();
                         break;
 
                     case "Stop Schedule":
-                        M2_Forms.StopSchedule diag13 = new M2_Forms.StopSchedule();
+                        Other_Forms.StopSchedule diag13 = new Other_Forms.StopSchedule();
                         diag13.ShowDialog();
                         if (diag13.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2StopSchedule com13 = new M2_Commands.M2StopSchedule(diag13.address, diag13.autodelete);
+                        M2StopSchedule com13 = new M2StopSchedule(diag13.address, diag13.autodelete);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2StopSchedule");
                         Node.Tag = com13;
                         this.trvScript.SelectedNode.Expand();
@@ -171,22 +171,22 @@ namespace AutomatedScriptUtility
 
 
                     case "Select Frame":
-                        M2_Forms.SelectFrame diag14 = new M2_Forms.SelectFrame();
+                        Other_Forms.SelectFrame diag14 = new Other_Forms.SelectFrame();
                         diag14.ShowDialog();
                         if (diag14.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2SelectFrame com14 = new M2_Commands.M2SelectFrame(diag14.address, diag14.framenumber, diag14.clearplaylist, diag14.messagename);
+                        M2SelectFrame com14 = new M2SelectFrame(diag14.address, diag14.framenumber, diag14.clearplaylist, diag14.messagename);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2SelectFrame");
                         Node.Tag = com14;
                         this.trvScript.SelectedNode.Expand();
                         break;
 
                     case "Insert Message to Playlist":
-                        M2_Forms.InsertMsgToPlaylist diag15 = new M2_Forms.InsertMsgToPlaylist();
+                        Other_Forms.InsertMsgToPlaylist diag15 = new Other_Forms.InsertMsgToPlaylist();
                         diag15.ShowDialog();
                         if (diag15.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2InsertMsgToPlaylist com15 = new M2_Commands.M2InsertMsgToPlaylist(diag15.address, diag15.messagemode, diag15.messagename, diag15.runtimes, diag15.duration,
+                        M2InsertMsgToPlaylist com15 = new M2InsertMsgToPlaylist(diag15.address, diag15.messagemode, diag15.messagename, diag15.runtimes, diag15.duration,
                             diag15.messagepriority, 0, diag15.activationpriority, 0, diag15.rotation);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2InsertMsgToPlaylist");
                         Node.Tag = com15;
@@ -194,57 +194,57 @@ namespace AutomatedScriptUtility
                         break;
 
                     case "Remove Message from Playlist":
-                        M2_Forms.RemoveMsgFromPlaylist diag16 = new M2_Forms.RemoveMsgFromPlaylist();
+                        Other_Forms.RemoveMsgFromPlaylist diag16 = new Other_Forms.RemoveMsgFromPlaylist();
                         diag16.ShowDialog();
                         if (diag16.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2RemoveMessageFromPlaylist com16 = new M2_Commands.M2RemoveMessageFromPlaylist(diag16.address, diag16.messagename, diag16.PlaylistID, diag16.autodelete);
+                        M2RemoveMessageFromPlaylist com16 = new M2RemoveMessageFromPlaylist(diag16.address, diag16.messagename, diag16.PlaylistID, diag16.autodelete);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2RemoveMsgFromPlaylist");
                         Node.Tag = com16;
                         this.trvScript.SelectedNode.Expand();
                         break;
 
                     case "Move Playlist Entry":
-                        M2_Forms.MovePlaylistEntry diag17 = new M2_Forms.MovePlaylistEntry();
+                        Other_Forms.MovePlaylistEntry diag17 = new Other_Forms.MovePlaylistEntry();
                         diag17.ShowDialog();
                         if (diag17.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2MovePlaylistEntry com17 = new M2_Commands.M2MovePlaylistEntry(diag17.address, diag17.messagename, diag17.destinationindex, diag17.sourceindex);
+                        M2MovePlaylistEntry com17 = new M2MovePlaylistEntry(diag17.address, diag17.messagename, diag17.destinationindex, diag17.sourceindex);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2MovePlaylistEntry");
                         Node.Tag = com17;
                         this.trvScript.SelectedNode.Expand();
                         break;
 
                     case "Set Display Mode":
-                        M2_Forms.SetDisplayMode diag18 = new M2_Forms.SetDisplayMode();
+                        Other_Forms.SetDisplayMode diag18 = new Other_Forms.SetDisplayMode();
                         diag18.ShowDialog();
                         if (diag18.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2SetDisplayMode com18 = new M2_Commands.M2SetDisplayMode(diag18.address, diag18.displaymode, diag18.testpattern, diag18.Retries);
+                        M2SetDisplayMode com18 = new M2SetDisplayMode(diag18.address, diag18.displaymode, diag18.testpattern, diag18.Retries);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2SetDisplayMode");
                         Node.Tag = com18;
                         this.trvScript.SelectedNode.Expand();
                         break;
 
                     case "Get Running Message":
-                        M2_Forms.Generic dlgGetRunningMsg = new M2_Forms.Generic();
+                        Other_Forms.Generic dlgGetRunningMsg = new Other_Forms.Generic();
                         dlgGetRunningMsg.Text = "Get Running Msg";
                         dlgGetRunningMsg.ShowDialog();
                         if(dlgGetRunningMsg.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2GetRunningMessageName comGetRunningMessage = new M2_Commands.M2GetRunningMessageName(dlgGetRunningMsg.address);
+                        M2GetRunningMessageName comGetRunningMessage = new M2GetRunningMessageName(dlgGetRunningMsg.address);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2GetRunningMessage");
                         Node.Tag = comGetRunningMessage;
                         this.trvScript.SelectedNode.Expand();
                         break;
 
                     case "Get Status":
-                        M2_Forms.Generic dlgGetStatus = new M2_Forms.Generic();
+                        Other_Forms.Generic dlgGetStatus = new Other_Forms.Generic();
                         dlgGetStatus.Text = "Get Status";
                         dlgGetStatus.ShowDialog();
                         if (dlgGetStatus.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2GetStatus comGetStatus = new M2_Commands.M2GetStatus(dlgGetStatus.address);
+                        M2GetStatus comGetStatus = new M2GetStatus(dlgGetStatus.address);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2GetStatus");
                         Node.Tag = comGetStatus;
                         this.trvScript.SelectedNode.Expand();
@@ -255,18 +255,18 @@ namespace AutomatedScriptUtility
                         dlgSetBaudRate.ShowDialog();
                         if (dlgSetBaudRate.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2SetBaudRate comSetBaudRate = new M2_Commands.M2SetBaudRate(dlgSetBaudRate.Address, dlgSetBaudRate.BaudRate, dlgSetBaudRate.ApplyBaudRate);
+                        M2SetBaudRate comSetBaudRate = new M2SetBaudRate(dlgSetBaudRate.Address, dlgSetBaudRate.BaudRate, dlgSetBaudRate.ApplyBaudRate);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2SetBaudRate");
                         Node.Tag = comSetBaudRate;
                         this.trvScript.SelectedNode.Expand();
                         break;
                     case "Get Enabled Broadcast...":
-                        M2_Forms.Generic dlgGetEnabledBroadcast = new M2_Forms.Generic();
+                        Other_Forms.Generic dlgGetEnabledBroadcast = new Other_Forms.Generic();
                         dlgGetEnabledBroadcast.Text = "Get Enabled Broadcast Addresses";
                         dlgGetEnabledBroadcast.ShowDialog();
                         if (dlgGetEnabledBroadcast.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2GetBroadcastAddresses comGetBroadast = new M2_Commands.M2GetBroadcastAddresses(dlgGetEnabledBroadcast.address);
+                        M2GetBroadcastAddresses comGetBroadast = new M2GetBroadcastAddresses(dlgGetEnabledBroadcast.address);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2GetEnabledBroadcastAddresses");
                         Node.Tag = comGetBroadast;
                         this.trvScript.SelectedNode.Expand();
@@ -277,7 +277,7 @@ namespace AutomatedScriptUtility
                         dlgEnableBroadcast.ShowDialog();
                         if (dlgEnableBroadcast.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2EnableBroadcastAddress comEnableBroadcast = new M2_Commands.M2EnableBroadcastAddress(dlgEnableBroadcast.address,dlgEnableBroadcast.Broadcast);
+                        M2EnableBroadcastAddress comEnableBroadcast = new M2EnableBroadcastAddress(dlgEnableBroadcast.address,dlgEnableBroadcast.Broadcast);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2EnableBroadcastAddress");
                         Node.Tag = comEnableBroadcast;
                         this.trvScript.SelectedNode.Expand();
@@ -288,7 +288,7 @@ namespace AutomatedScriptUtility
                         dlgDisableBroadcast.ShowDialog();
                         if (dlgDisableBroadcast.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2DisableBroadcastAddress comDisableBroadcast = new M2_Commands.M2DisableBroadcastAddress(dlgDisableBroadcast.address, dlgDisableBroadcast.Broadcast);
+                        M2DisableBroadcastAddress comDisableBroadcast = new M2DisableBroadcastAddress(dlgDisableBroadcast.address, dlgDisableBroadcast.Broadcast);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2DisableBroadcastAddress");
                         Node.Tag = comDisableBroadcast;
                         this.trvScript.SelectedNode.Expand();
@@ -299,7 +299,7 @@ namespace AutomatedScriptUtility
                         dlgDeviceBootload.ShowDialog();
                         if (dlgDeviceBootload.DialogResult != DialogResult.OK)
                             break;
-                        M2_Commands.M2DeviceBootload comDeviceBootload = new M2_Commands.M2DeviceBootload(dlgDeviceBootload.Address, dlgDeviceBootload.Option, dlgDeviceBootload.DeviceAddress, dlgDeviceBootload.Filename);
+                        M2DeviceBootload comDeviceBootload = new M2DeviceBootload(dlgDeviceBootload.Address, dlgDeviceBootload.Option, dlgDeviceBootload.DeviceAddress, dlgDeviceBootload.Filename);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2DeviceBootload");
                         Node.Tag = comDeviceBootload;
                         this.trvScript.SelectedNode.Expand();
@@ -340,7 +340,7 @@ namespace AutomatedScriptUtility
                         break;
 
                     case "Blank Display":
-                        M2_Forms.Generic dlgBlank = new M2_Forms.Generic();
+                        Other_Forms.Generic dlgBlank = new Other_Forms.Generic();
                         dlgBlank.Text = "Blank Display";
                         dlgBlank.ShowDialog();
                         if (dlgBlank.DialogResult != DialogResult.OK)
@@ -352,7 +352,7 @@ namespace AutomatedScriptUtility
                         break;
 
                     case "Erase Firmware":
-                        M2_Forms.Generic dlgEraseFirmware = new M2_Forms.Generic();
+                        Other_Forms.Generic dlgEraseFirmware = new Other_Forms.Generic();
                         dlgEraseFirmware.Text = "Erase Firmware";
                         dlgEraseFirmware.ShowDialog();
                         if (dlgEraseFirmware.DialogResult != DialogResult.OK)
@@ -375,7 +375,7 @@ namespace AutomatedScriptUtility
                         break;
 
                     case "Get Graphic List":
-                        M2_Forms.Generic dlgGetGraphicList = new M2_Forms.Generic();
+                        Other_Forms.Generic dlgGetGraphicList = new Other_Forms.Generic();
                         dlgGetGraphicList.Text = "Get Graphic List";
                         dlgGetGraphicList.ShowDialog();
                         if (dlgGetGraphicList.DialogResult != DialogResult.OK)
@@ -398,7 +398,7 @@ namespace AutomatedScriptUtility
                         break;
 
                     case "Get Message List":
-                        M2_Forms.Generic dlgMessageList = new M2_Forms.Generic();
+                        Other_Forms.Generic dlgMessageList = new Other_Forms.Generic();
                         dlgMessageList.Text = "Get Message List";
                         dlgMessageList.ShowDialog();
                         if (dlgMessageList.DialogResult != DialogResult.OK)
@@ -410,7 +410,7 @@ namespace AutomatedScriptUtility
                         break;
 
                     case "Get Status":
-                        M2_Forms.Generic dlgStatus = new M2_Forms.Generic();
+                        Other_Forms.Generic dlgStatus = new Other_Forms.Generic();
                         dlgStatus.Text = "Get Status";
                         dlgStatus.ShowDialog();
                         if (dlgStatus.DialogResult != DialogResult.OK)
@@ -660,7 +660,7 @@ namespace AutomatedScriptUtility
                         break;
 
                     case "Stop Schedule":
-                        M2_Forms.Generic dlgStopSchedule = new M2_Forms.Generic();
+                        Other_Forms.Generic dlgStopSchedule = new Other_Forms.Generic();
                         dlgStopSchedule.Text = "Stop Schedule";
                         dlgStopSchedule.ShowDialog();
                         if (dlgStopSchedule.DialogResult != DialogResult.OK)

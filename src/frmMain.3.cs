@@ -3,6 +3,7 @@ using System.IO;
 using Microsoft.Win32;
 using System.Xml;
 using System.Windows.Forms;
+using AutomatedScriptUtility.Other_Forms;
 
 
 namespace AutomatedScriptUtility

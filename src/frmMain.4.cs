@@ -199,7 +199,7 @@ namespace AutomatedScriptUtility
                     M2MovePlaylistEntry m2MovePlaylistEntry = new M2MovePlaylistEntry(byte.Parse(node.Attributes.GetNamedItem("addr").Value),
                                                                                       node.Attributes.GetNamedItem("messagename").Value,
                                                                                       byte.Parse(node.Attributes.GetNamedItem("destinationindex").Value),
-                                                                                      byte.Parse(node.Attributes.GetNamedItem("sourceindex").Value));
+                                                                                      int.Parse(node.Attributes.GetNamedItem("sourceindex").Value));
                     commandNode.Text = "M2MovePlaylistEntry";
                     commandNode.Tag = m2MovePlaylistEntry;
                     break;
@@ -438,7 +438,7 @@ namespace AutomatedScriptUtility
                     DefaultMessageMode dfltMessageMode = (V15NetLib.DefaultMessageMode)int.Parse(node.Attributes.GetNamedItem("mode").Value);
                     MDCSetDefaultMessage setDfltMessage = new MDCSetDefaultMessage(byte.Parse(node.Attributes.GetNamedItem("addr").Value), dfltMessageMode,
                                                                                    node.Attributes.GetNamedItem("messagename").Value);
-                    commandNode.Text = "MDCSetDefaultMessage";
+                    commandNode.Text = "MDCSetDefaultMsg";
                     commandNode.Tag = setDfltMessage;
                     break;
                 case ("MDCSETDIMMING"):
@@ -448,7 +448,7 @@ namespace AutomatedScriptUtility
                     commandNode.Text = "MDCSetDimming";
                     commandNode.Tag = setDimming;
                     break;
-                case ("MDCSETLINEFREQUENCYMODE"):
+                case ("MDCSETLINEFREQMODE"):
                     LineFrequencyMode mode2 = (V15NetLib.LineFrequencyMode)int.Parse(node.Attributes.GetNamedItem("mode").Value);
                     MDCSetLineFrequencyMode lineFreqMode = new MDCSetLineFrequencyMode(byte.Parse(node.Attributes.GetNamedItem("addr").Value), mode2);
                     commandNode.Text = "MDCSetLineFreqMode";
@@ -464,7 +464,7 @@ namespace AutomatedScriptUtility
                     commandNode.Text = "MDCSetSoftwareAddress";
                     commandNode.Tag = softwareAddress;
                     break;
-                case ("MDCSETTEMPERATUREOFFSET"):
+                case ("MDCSETTEMPOFFSET"):
                     MDCSetTemperatureOffset tempOffset = new MDCSetTemperatureOffset(byte.Parse(node.Attributes.GetNamedItem("addr").Value), short.Parse(node.Attributes.GetNamedItem("offset").Value));
                     commandNode.Text = "MDCSetTempOffset";
                     commandNode.Tag = tempOffset;
@@ -509,14 +509,14 @@ namespace AutomatedScriptUtility
                     AutomatedScriptUtility.DM100_Commands.DM100SetProductPrice dm100SetProductPrice = new AutomatedScriptUtility.DM100_Commands.DM100SetProductPrice();
                     dm100SetProductPrice.Price = node.Attributes.GetNamedItem("price").Value;
                     dm100SetProductPrice.ProductId = node.Attributes.GetNamedItem("productId").Value;
-                    commandNode.Text = "DM100SetProductPrice";
+                    commandNode.Text = "DM100SetPrice";
                     commandNode.Tag = dm100SetProductPrice;
                     break;
 
                 case ("GETPRODUCTPRICE"):
                     AutomatedScriptUtility.DM100_Commands.DM100GetProductPrice dm100GetProductPrice = new AutomatedScriptUtility.DM100_Commands.DM100GetProductPrice();
                     dm100GetProductPrice.ProductId = node.Attributes.GetNamedItem("productId").Value;
-                    commandNode.Text = "DM100GetProductPrice";
+                    commandNode.Text = "DM100GetPrice";
                     commandNode.Tag = dm100GetProductPrice;
                     break;
                 case ("SETPRODUCTDESCRIPTION"):

@@ -6,13 +6,6 @@ namespace AutomatedScriptUtility
 
     public partial class frmMain : System.Windows.Forms.Form
     {
-        private System.Windows.Forms.Button btnCreateGroup;
-        private System.Windows.Forms.TreeView trvScript;
-        private System.Windows.Forms.Button btnAddCommand;
-        internal System.Windows.Forms.NumericUpDown nudTimes;
-        private System.Windows.Forms.Button btnMoveUp;
-        private System.Windows.Forms.Button btnMoveDown;
-
         private void trvScript_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
         {
             if (trvScript.SelectedNode.Name == "Loop" || trvScript.SelectedNode.Name == "CScript")

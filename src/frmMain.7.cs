@@ -103,6 +103,11 @@ namespace AutomatedScriptUtility
 			}
 		}
 
+		private void btnClearLog_Click(object sender, EventArgs e)
+		{
+			lvLog.Items.Clear();
+		}
+
 		#endregion
 	}
 }

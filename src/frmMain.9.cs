@@ -2,6 +2,7 @@ namespace AutomatedScriptUtility
 {
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using System.Drawing;
     using System.IO;
     using System.Reflection;
@@ -235,7 +236,7 @@ namespace AutomatedScriptUtility
             V15NetLib.V15NetworkClass nc = new V15NetLib.V15NetworkClass();
             V15NetLib.V15NetError error;
 
-            if (comm.CommunicationConnection == RadioType.Direct)
+            if (comm.CommunicationConnection == Comm.ConnectionType.Direct)
             {
                 nc.ConfigureDirect(Int16.Parse(comm.Param1), Int32.Parse(comm.Param2));
             }
@@ -335,6 +336,136 @@ namespace AutomatedScriptUtility
                 }
             }
             return cmds;
+        }
+
+        private void InitializeBackgoundWorker()
+        {
+            worker.WorkerSupportsCancellation = true;
+            worker.DoWork += new System.ComponentModel.DoWorkEventHandler(worker_DoWork);
+            worker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(worker_RunWorkerCompleted);
+        }
+
+        private void mnuStartScript_Click(object sender, EventArgs e)
+        {
+            if (lstExecution.CheckedItems.Count == 0)
+            {
+                MessageBox.Show("Please check at least one communication on which to execute the script.");
+                return;
+            }
+            cancellationPending = false;
+            this.mnuSaveAs.Enabled = false;
+            this.mnuOpen.Enabled = false;
+            this.mnuStartScript.Enabled = false;
+            this.btnStartScript.Enabled = false;
+            this.mnuStopScript.Enabled = true;
+            this.btnStopScript.Enabled = true;
+            this.btnAddCommand.Enabled = false;
+            this.btnRemoveCommand.Enabled = false;
+            this.btnCreateGroup.Enabled = false;
+            this.btnAddComm.Enabled = false;
+            this.btnRemoveComm.Enabled = false;
+            this.btnClearComms.Enabled = false;
+            this.chkLoop.Enabled = false;
+            this.chkParallel.Enabled = false;
+            this.trvScript.Enabled = false;
+            this.lstCommunications.Enabled = false;
+            worker.RunWorkerAsync(new bool[] { chkParallel.Checked, chkLoop.Checked });
+        }
+
+        private void worker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
+        {
+            bool parallel = ((bool[])e.Argument)[0];
+            bool loop = ((bool[])e.Argument)[1];
+            int loopCount = 0;
+            do
+            {
+                loopCount++;
+                if (parallel)
+                {
+                    StartParallelThreads(loop, loopCount);
+                }
+                else
+                {
+                    ExecuteSequential(this.ListToCommands(this.BuildList()));
+                    if (loop == true)
+                    {
+                        Log log = new Log("Loop Iteration Complete - " + loopCount.ToString(), "Script", Color.LightSteelBlue);
+                        AddLog(log);
+                    }
+                }
+            } while (loop && !cancellationPending && !worker.CancellationPending);
+        }
+
+        private void worker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+        {
+            EnableControls();
+        }
+
+        private void ExecuteSequential(List<Command> commands)
+        {
+            foreach (Comm comm in commList)
+            {
+                if (cancellationPending || worker.CancellationPending)
+                {
+                    break;
+                }
+                if (!lstExecution.CheckedItems.Contains(comm.CommunicationName))
+                {
+                    continue;
+                }
+                V15NetLib.V15NetworkClass nc = new V15NetLib.V15NetworkClass();
+                if (comm.CommunicationConnection == Comm.ConnectionType.Direct)
+                {
+                    nc.ConfigureDirect(Int16.Parse(comm.Param1), Int32.Parse(comm.Param2));
+                }
+                else
+                {
+                    nc.ConfigureRemote(comm.Param1, Int16.Parse(comm.Param2), comm.TimeOut);
+                }
+                V15NetLib.V15NetError error = nc.Connect();
+                for (int retry = 0; error != V15NetLib.V15NetError.NO_ERROR && retry < comm.MaxRetries; retry++)
+                {
+                    error = nc.Connect();
+                }
+                foreach (Command c in commands)
+                {
+                    if (cancellationPending || worker.CancellationPending)
+                    {
+                        break;
+                    }
+                    byte address = c.DisplayAddress;
+                    c.CommName = comm.CommunicationName;
+                    c.ComPortName = (comm.CommunicationConnection == Comm.ConnectionType.Direct) ? comm.Param1 : null;
+                    if (comm.UseOverride)
+                    {
+                        c.DisplayAddress = (byte)comm.AddressOverride;
+                    }
+                    c.Execute(nc, error);
+                    c.DisplayAddress = address;
+                }
+                nc.Disconnect();
+            }
+        }
+
+        //Turns the script tree into the MainList: each Loop node becomes a SubList with its repeat count,
+        //each command directly under CScript a SubList of its own that runs once.
+        private MainList BuildList()
+        {
+            TreeNode script = trvScript.Nodes[0];
+            MainList mainList = new MainList((int)decimal.Parse(script.Tag.ToString()));
+            foreach (TreeNode node in script.Nodes)
+            {
+                SubList subList = new SubList(node.Name == "Loop" ? (int)decimal.Parse(node.Tag.ToString()) : 1);
+                foreach (TreeNode commandNode in (node.Name == "Loop" ? node.Nodes.Cast<TreeNode>() : new TreeNode[] { node }))
+                {
+                    Command c = (Command)commandNode.Tag;
+                    c.OnLog -= new Command.LogHandler(AddLog);
+                    c.OnLog += new Command.LogHandler(AddLog);
+                    subList.Add(c);
+                }
+                mainList.Add(subList);
+            }
+            return mainList;
         }
 
         private void EnableControls()
@@ -660,6 +791,27 @@ namespace AutomatedScriptUtility
                 this.components.Dispose();
             }
             base.Dispose(disposing);
+        }
+    }
+
+    //The script as the run engine walks it: a MainList of SubLists, each SubList holding Commands.
+    public class MainList : List<SubList>
+    {
+        public int LoopCount { get; set; }
+
+        public MainList(int loopCount)
+        {
+            LoopCount = loopCount;
+        }
+    }
+
+    public class SubList : List<Command>
+    {
+        public int LoopCount { get; set; }
+
+        public SubList(int loopCount)
+        {
+            LoopCount = loopCount;
         }
     }
 }

@@ -1,4 +1,3 @@
-using ScriptUtility.Homing;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -8,7 +7,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using V15NetLib;
-using ScriptUtility;
 using AutomatedScriptUtility.Other_Forms;
 
 
@@ -106,7 +104,7 @@ namespace AutomatedScriptUtility
         {
             if (InvokeRequired)
             {
-                BeginInvoke(new LogEventHandler(AddLog), log);
+                BeginInvoke(new Command.LogHandler(AddLog), log);
             }
             else
             {

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace AutomatedScriptUtility
+namespace AutomatedScriptUtility.Other_Forms
 {
     public class InsertMsgToPlaylist : Form
     {
@@ -173,7 +173,7 @@ namespace AutomatedScriptUtility
 
         private void InitializeComponent()
         {
-          System.ComponentModel.ComponentResourceManager componentResourceManager = new System.ComponentModel.ComponentResourceManager(typeof (AutomatedScriptUtility.InsertMsgToPlaylist));
+          System.ComponentModel.ComponentResourceManager componentResourceManager = new System.ComponentModel.ComponentResourceManager(typeof (AutomatedScriptUtility.Other_Forms.InsertMsgToPlaylist));
           this.btnCancel = new System.Windows.Forms.Button();
           this.btnOK = new System.Windows.Forms.Button();
           this.txtAddress = new System.Windows.Forms.TextBox();

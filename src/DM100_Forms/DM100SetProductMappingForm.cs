@@ -1,0 +1,153 @@
+using System;
+using System.Windows.Forms;
+
+namespace AutomatedScriptUtility.DM100_Forms
+{
+    public class DM100SetProductMappingForm : Form
+    {
+        private System.ComponentModel.IContainer components;
+        private System.Windows.Forms.Button btnCancel;
+        private System.Windows.Forms.Button btnOK;
+        private System.Windows.Forms.TextBox txtProductId;
+        private System.Windows.Forms.TextBox txtLineNumber;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label label2;
+
+        public string ProductId
+        {
+            get
+            {
+                return this.txtProductId.Text;
+            }
+            set
+            {
+                this.txtProductId.Text = value;
+            }
+        }
+
+        public string LineNumber
+        {
+            get
+            {
+                return this.txtLineNumber.Text;
+            }
+            set
+            {
+                this.txtLineNumber.Text = value;
+            }
+        }
+
+        public DM100SetProductMappingForm()
+        {
+            this.InitializeComponent();
+        }
+
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            if (this.txtProductId.Text == "" || this.txtLineNumber.Text == "")
+            {
+                int num1 = (int) MessageBox.Show("Missing one or more parameters.");
+                this.txtProductId.Focus();
+            }
+            else
+            {
+                try
+                {
+                    int.Parse(this.txtProductId.Text);
+                    int.Parse(this.txtLineNumber.Text);
+                }
+                catch (Exception)
+                {
+                    int num2 = (int) MessageBox.Show("One or more parameters are incorrectly formatted.");
+                    this.txtProductId.Focus();
+                    return;
+                }
+                this.DialogResult = DialogResult.OK;
+                this.Close();
+            }
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            this.DialogResult = DialogResult.Cancel;
+            this.Close();
+        }
+
+        private void DM100SetProductMappingForm_Load(object sender, EventArgs e)
+        {
+            this.txtProductId.Focus();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && this.components != null)
+                this.components.Dispose();
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.btnCancel = new System.Windows.Forms.Button();
+            this.btnOK = new System.Windows.Forms.Button();
+            this.txtProductId = new System.Windows.Forms.TextBox();
+            this.txtLineNumber = new System.Windows.Forms.TextBox();
+            this.label1 = new System.Windows.Forms.Label();
+            this.label2 = new System.Windows.Forms.Label();
+            this.SuspendLayout();
+            this.btnCancel.DialogResult = DialogResult.Cancel;
+            this.btnCancel.Location = new System.Drawing.Point(235, 67);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(75, 23);
+            this.btnCancel.TabIndex = 3;
+            this.btnCancel.Text = "&Cancel";
+            this.btnCancel.UseVisualStyleBackColor = true;
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+            this.btnOK.Location = new System.Drawing.Point(154, 67);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new System.Drawing.Size(75, 23);
+            this.btnOK.TabIndex = 2;
+            this.btnOK.Text = "&OK";
+            this.btnOK.UseVisualStyleBackColor = true;
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
+            this.txtProductId.Location = new System.Drawing.Point(120, 9);
+            this.txtProductId.Name = "txtProductId";
+            this.txtProductId.Size = new System.Drawing.Size(190, 20);
+            this.txtProductId.TabIndex = 0;
+            this.txtProductId.TextAlign = HorizontalAlignment.Right;
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(12, 12);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(61, 13);
+            this.label1.TabIndex = 4;
+            this.label1.Text = "Product Id:";
+            this.txtLineNumber.Location = new System.Drawing.Point(120, 36);
+            this.txtLineNumber.Name = "txtLineNumber";
+            this.txtLineNumber.Size = new System.Drawing.Size(190, 20);
+            this.txtLineNumber.TabIndex = 1;
+            this.txtLineNumber.TextAlign = HorizontalAlignment.Right;
+            this.label2.AutoSize = true;
+            this.label2.Location = new System.Drawing.Point(12, 39);
+            this.label2.Name = "label2";
+            this.label2.Size = new System.Drawing.Size(68, 13);
+            this.label2.TabIndex = 5;
+            this.label2.Text = "Line number:";
+            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.ClientSize = new System.Drawing.Size(323, 102);
+            this.Controls.Add((Control) this.label2);
+            this.Controls.Add((Control) this.label1);
+            this.Controls.Add((Control) this.txtLineNumber);
+            this.Controls.Add((Control) this.txtProductId);
+            this.Controls.Add((Control) this.btnOK);
+            this.Controls.Add((Control) this.btnCancel);
+            this.MaximizeBox = false;
+            this.Name = "DM100SetProductMappingForm";
+            this.Text = "Set Product Mapping";
+            this.Load += new System.EventHandler(this.DM100SetProductMappingForm_Load);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+    }
+}

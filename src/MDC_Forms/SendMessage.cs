@@ -1,0 +1,182 @@
+using System;
+using System.Windows.Forms;
+
+namespace AutomatedScriptUtility.MDC_Forms
+{
+    public class SendMessage : Form
+    {
+        private System.ComponentModel.IContainer components;
+        private System.Windows.Forms.Button btnCancel;
+        private System.Windows.Forms.Button btnOK;
+        private System.Windows.Forms.TextBox txtAddress;
+        private System.Windows.Forms.TextBox txtFileName;
+        private System.Windows.Forms.TextBox txtDestination;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label label3;
+
+        public byte Address
+        {
+            get
+            {
+                return byte.Parse(this.txtAddress.Text);
+            }
+            set
+            {
+                this.txtAddress.Text = value.ToString();
+            }
+        }
+
+        public string FileName
+        {
+            get
+            {
+                return this.txtFileName.Text;
+            }
+            set
+            {
+                this.txtFileName.Text = value;
+            }
+        }
+
+        public string Destination
+        {
+            get
+            {
+                return this.txtDestination.Text;
+            }
+            set
+            {
+                this.txtDestination.Text = value;
+            }
+        }
+
+        public SendMessage()
+        {
+            this.InitializeComponent();
+        }
+
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            if (this.txtAddress.Text == "" || this.txtFileName.Text == "")
+            {
+                MessageBox.Show("Missing one or more parameters.");
+                this.txtAddress.Focus();
+            }
+            else
+            {
+                try
+                {
+                    byte.Parse(this.txtAddress.Text);
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show("One or more parameters are incorrectly formatted.");
+                    this.txtAddress.Focus();
+                    return;
+                }
+                this.DialogResult = DialogResult.OK;
+                this.Close();
+            }
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            this.DialogResult = DialogResult.Cancel;
+            this.Close();
+        }
+
+        private void SendMessage_Load(object sender, EventArgs e)
+        {
+            this.txtAddress.Focus();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && this.components != null)
+                this.components.Dispose();
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.btnCancel = new System.Windows.Forms.Button();
+            this.btnOK = new System.Windows.Forms.Button();
+            this.txtAddress = new System.Windows.Forms.TextBox();
+            this.txtFileName = new System.Windows.Forms.TextBox();
+            this.txtDestination = new System.Windows.Forms.TextBox();
+            this.label1 = new System.Windows.Forms.Label();
+            this.label2 = new System.Windows.Forms.Label();
+            this.label3 = new System.Windows.Forms.Label();
+            this.SuspendLayout();
+            this.btnCancel.DialogResult = DialogResult.Cancel;
+            this.btnCancel.Location = new System.Drawing.Point(235, 98);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(75, 23);
+            this.btnCancel.TabIndex = 4;
+            this.btnCancel.Text = "&Cancel";
+            this.btnCancel.UseVisualStyleBackColor = true;
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+            this.btnOK.Location = new System.Drawing.Point(154, 98);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new System.Drawing.Size(75, 23);
+            this.btnOK.TabIndex = 3;
+            this.btnOK.Text = "&OK";
+            this.btnOK.UseVisualStyleBackColor = true;
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(12, 15);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(48, 13);
+            this.label1.TabIndex = 5;
+            this.label1.Text = "Address:";
+            this.txtAddress.Location = new System.Drawing.Point(120, 12);
+            this.txtAddress.Name = "txtAddress";
+            this.txtAddress.Size = new System.Drawing.Size(190, 20);
+            this.txtAddress.TabIndex = 0;
+            this.txtAddress.Text = "1";
+            this.txtAddress.TextAlign = HorizontalAlignment.Right;
+            this.label2.AutoSize = true;
+            this.label2.Location = new System.Drawing.Point(12, 41);
+            this.label2.Name = "label2";
+            this.label2.Size = new System.Drawing.Size(60, 13);
+            this.label2.TabIndex = 6;
+            this.label2.Text = "File name:";
+            this.txtFileName.Location = new System.Drawing.Point(120, 38);
+            this.txtFileName.Name = "txtFileName";
+            this.txtFileName.Size = new System.Drawing.Size(190, 20);
+            this.txtFileName.TabIndex = 1;
+            this.label3.AutoSize = true;
+            this.label3.Location = new System.Drawing.Point(12, 67);
+            this.label3.Name = "label3";
+            this.label3.Size = new System.Drawing.Size(72, 13);
+            this.label3.TabIndex = 7;
+            this.label3.Text = "Destination:";
+            this.txtDestination.Location = new System.Drawing.Point(120, 64);
+            this.txtDestination.Name = "txtDestination";
+            this.txtDestination.Size = new System.Drawing.Size(190, 20);
+            this.txtDestination.TabIndex = 2;
+            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.ClientSize = new System.Drawing.Size(323, 133);
+            this.Controls.Add((Control) this.label3);
+            this.Controls.Add((Control) this.label2);
+            this.Controls.Add((Control) this.label1);
+            this.Controls.Add((Control) this.txtDestination);
+            this.Controls.Add((Control) this.txtFileName);
+            this.Controls.Add((Control) this.txtAddress);
+            this.Controls.Add((Control) this.btnOK);
+            this.Controls.Add((Control) this.btnCancel);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "SendMessage";
+            this.Text = "Send Message";
+            this.Load += new System.EventHandler(this.SendMessage_Load);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+    }
+}
