@@ -51,7 +51,7 @@ namespace AutomatedScriptUtility
                     return "All On";
                 case V15NetLib.MdcDisplayTestPattern.MdcDisplayTestPattern_Cycle:
                     return "Cycle Patterns";
-                case V15NetLib.MdcDisplayTestPattern.MdcDisplayTestPattern_PrivifenLogo:
+                case V15NetLib.MdcDisplayTestPattern.MdcDisplayTestPattern_Logo:
                     return "Privifen Logo";
                 case V15NetLib.MdcDisplayTestPattern.MdcDisplayTestPattern_EvenDiagonals:
                     return "Even Diagonals";

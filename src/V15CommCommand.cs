@@ -1221,7 +1221,7 @@ namespace AutomatedScriptUtility
                     return "Cycle Boot Sequence";
                 case M2DisplayTestPattern.TEST_CYCLE_PATTERNS:
                     return "Cycle Patterns";
-                case M2DisplayTestPattern.TEST_DAKTRONICS:
+                case M2DisplayTestPattern.TEST_LOGO:
                     return "Daktronics Logo";
                 case M2DisplayTestPattern.TEST_EVEN_DIAGONALS:
                     return "Even Diagonals";

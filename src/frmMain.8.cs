@@ -921,6 +921,7 @@ namespace AutomatedScriptUtility
 					_param.DisplayColor = _form.DisplayColor;
 					_param.Com2Protocol = _form.Protocol;
 					_param.Com2Param = _form.Com2Param;
+					_param.Retries = _form.Retries;
 				}
 				_form.Dispose();
 				return;

@@ -530,6 +530,25 @@ namespace AutomatedScriptUtility
             }
         }
 
+        private void lstvCommands_DoubleClick(object sender, EventArgs e)
+        {
+            if (lstvCommands.SelectedItems.Count == 1)
+            {
+                if (lstvMDC.SelectedItems.Count > 0)
+                {
+                    lstvMDC.SelectedItems[0].Selected = false;
+                }
+                if (listViewDM100Commands.SelectedItems.Count > 0)
+                {
+                    listViewDM100Commands.SelectedItems[0].Selected = false;
+                }
+                if ((this.trvScript.SelectedNode.Name == "Loop") || (this.trvScript.SelectedNode.Name == "CScript"))
+                {
+                    this.btnAddCommand.PerformClick();
+                }
+            }
+        }
+
         private void mnuAbout_Click(object sender, EventArgs e)
         {
             About a = new About();

@@ -299,7 +299,6 @@ namespace AutomatedScriptUtility
             this.nudTimes.Name = "nudTimes";
             this.nudTimes.Size = new System.Drawing.Size(100, 20);
             this.nudTimes.TabIndex = 3;
-            this.nudTimes.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.nudTimes.Value = new decimal(new int[4] { 1, 0, 0, 0 });
             this.nudTimes.ValueChanged += new System.EventHandler(this.nudTimes_ValueChanged);
             this.btnCreateGroup.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
@@ -414,6 +413,7 @@ namespace AutomatedScriptUtility
             this.lstvCommands.TabIndex = 0;
             this.lstvCommands.UseCompatibleStateImageBehavior = false;
             this.lstvCommands.View = System.Windows.Forms.View.Details;
+            this.lstvCommands.DoubleClick += new System.EventHandler(this.lstvCommands_DoubleClick);
             this.lstvCommands.MouseClick += new System.Windows.Forms.MouseEventHandler(this.lstvCommands_MouseClick);
             this.tabMDC.Controls.Add((System.Windows.Forms.Control) this.lstvMDC);
             this.tabMDC.Location = new System.Drawing.Point(4, 22);

@@ -129,7 +129,7 @@ namespace AutomatedScriptUtility.MDC_Forms
                 (object) "All Off",
                 (object) "All On",
                 (object) "Cycle Patterns",
-                (object) "Privifen Logo",
+                (object) "Logo",
                 (object) "Even Diagonals",
                 (object) "Even Horizontal Bars",
                 (object) "Even Vertical Bars",

@@ -1,0 +1,103 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using Xunit;
+
+namespace AutomatedScriptUtility.Tests
+{
+    public class ScriptTests
+    {
+        [Fact]
+        public void EveryCommandIsAddedAndEditedThroughItsDialog()
+        {
+            Ui.Run(ui =>
+            {
+                Script.AddEverything(ui);
+                TreeNode root = ui.Get<TreeView>("trvScript").Nodes[0];
+                TreeNode[] commands = root.Nodes.Cast<TreeNode>().SelectMany(n => n.Name == "Loop" ? n.Nodes.Cast<TreeNode>() : new[] { n }).ToArray();
+                Assert.Equal(26 + 2 + 31 + 9, commands.Length);
+                Assert.All(commands, n => Assert.IsAssignableFrom<Command>(n.Tag));
+
+                // OK on an unchanged edit dialog keeps the command as it was: the dialog opened with its values.
+                string before = Script.Xml(ui);
+                foreach (TreeNode node in commands.Where(n => !Script.NoDialog.Contains(n.Text.Replace("DM100", "")) && n.Text != "DM100GetStatus" && n.Text != "DM100Blank"))
+                {
+                    ui.Then<Form>(f => f.AcceptButton.PerformClick());
+                    Script.DoubleClick(ui, node);
+                }
+                ui.AssertAnswered();
+                Assert.Equal(before, Script.Xml(ui));
+
+                // A changed value is stored in the command.
+                foreach (TreeNode node in commands.Where(n => n.Text != "DM100GetStatus" && n.Text != "DM100Blank"))
+                {
+                    string old = Script.Xml(ui);
+                    ui.Fill<Form>(f => Script.Controls(f).OfType<TextBox>().First(b => b.Visible && b.Enabled && (b.Text == "1" || b.Text.All(char.IsDigit) && b.Text != "")).Text = "2");
+                    Script.DoubleClick(ui, node);
+                    Assert.True(old != Script.Xml(ui), node.Text);
+                }
+                ui.AssertAnswered();
+            });
+        }
+
+        [Fact]
+        public void DialogsRefuseEmptyAndMalformedValuesAndCancelAddsNothing()
+        {
+            Ui.Run(ui =>
+            {
+                Script.Select(ui, ui.Get<TreeView>("trvScript").Nodes[0]);
+                ui.Get<TabControl>("tabCommands").SelectedIndex = 0;
+                ui.Get<ListView>("lstvCommands").Items.Cast<ListViewItem>().First(i => i.Text == "Delete File").Selected = true;
+                ui.Fill<Other_Forms.DeleteFile>(f => Ui.Type(f, "txtAddress", "")).Message()
+                  .Fill<Other_Forms.DeleteFile>(f => { Ui.Type(f, "txtAddress", "300"); Script.Defaults(f); }).Message()
+                  .Then<Other_Forms.DeleteFile>(f => f.CancelButton.PerformClick());
+                ui.Click("btnAddCommand");
+                ui.AssertAnswered();
+                Assert.Equal(new[] { "Missing one or more parameters.", "One or more parameters are incorrectly formatted." }, ui.Messages);
+                Assert.Empty(ui.Get<TreeView>("trvScript").Nodes[0].Nodes);
+            });
+        }
+
+        [Fact]
+        public void EveryCommandSurvivesSavingAndOpening()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");
+            string again = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");
+            string bad = Path.GetTempFileName();
+            File.WriteAllText(bad, "<CSCRIPT repeat=\"1\"><DELAY");
+            Ui.Run(ui =>
+            {
+                Script.AddEverything(ui);
+                ui.Get<NumericUpDown>("nudTimes").Value = 1;
+                string xml = Script.Xml(ui);
+                ui.File(path);
+                ui.Get<ToolStripMenuItem>("mnuSaveAs").PerformClick();
+
+                ui.Message();
+                Script.Select(ui, ui.Get<TreeView>("trvScript").Nodes[0]);
+                ui.Click("btnRemoveCommand");
+                Assert.Empty(ui.Get<TreeView>("trvScript").Nodes[0].Nodes);
+
+                ui.File(path);
+                ui.Get<ToolStripMenuItem>("mnuOpen").PerformClick();
+                ui.AssertAnswered();
+                Assert.Equal(xml, Script.Xml(ui));
+                ui.File(again);
+                ui.Get<ToolStripMenuItem>("mnuSaveAs").PerformClick();
+                Assert.Equal(File.ReadAllText(path), File.ReadAllText(again));
+
+                Ui.DropFile(ui.Get<TreeView>("trvScript"), again);
+                Assert.Equal(xml, Script.Xml(ui));
+                TreeNode loop = ui.Get<TreeView>("trvScript").Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Name == "Loop");
+                Assert.Equal("Loop (2)", loop.Text);
+
+                ui.Message();
+                Ui.DropFile(ui.Get<TreeView>("trvScript"), bad);
+                ui.AssertAnswered();
+                Assert.Equal("Unable to load script file!", ui.Messages.Last());
+            });
+        }
+    }
+}
