@@ -70,14 +70,7 @@ namespace AutomatedScriptUtility
                         if(index != 0)
                         {
                             trvScript.SelectedNode.Remove();
-                            if (index == trvScript.SelectedNode.Nodes.Count)
-                            {
-                                trvScript.SelectedNode.Nodes.Insert(index - 1, select);
-                            }
-                            else
-                            {
-                                trvScript.SelectedNode.Parent.Nodes.Insert(index - 1, select);
-                            }
+                            root.Nodes.Insert(index - 1, select);
                             trvScript.SelectedNode = select;
                         }
                        
@@ -111,14 +104,7 @@ namespace AutomatedScriptUtility
                         if(index != select.Parent.Nodes.Count - 1)
                         {
                             trvScript.SelectedNode.Remove();
-                            if (index == 0)
-                            {
-                                trvScript.SelectedNode.Parent.Nodes.Insert(index + 1, select);
-                            }
-                            else
-                            {
-                                trvScript.SelectedNode.Parent.Nodes.Insert(index + 1, select);
-                            }
+                            root.Nodes.Insert(index + 1, select);
                             trvScript.SelectedNode = select;
                         }
                         

@@ -99,5 +99,57 @@ namespace AutomatedScriptUtility.Tests
                 Assert.Equal("Unable to load script file!", ui.Messages.Last());
             });
         }
+
+        static string[] Texts(TreeNode parent)
+        {
+            return parent.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+        }
+
+        [Fact]
+        public void GroupsMoveDragAndRemove()
+        {
+            Ui.Run(ui =>
+            {
+                TreeView tree = ui.Get<TreeView>("trvScript");
+                TreeNode root = tree.Nodes[0];
+                Script.Select(ui, root);
+                Script.Add(ui, "lstvCommands", "Ping");
+                Script.Add(ui, "lstvCommands", "Blank Display");
+                TreeNode loop = Script.Group(ui, 3);
+                Assert.Equal("Loop (3)", loop.Text);
+                Script.Add(ui, "lstvMDC", "Get Status");
+                Script.Add(ui, "lstvMDC", "Stop Schedule");
+
+                Script.Select(ui, root.Nodes[1]);
+                ui.Click("btnMoveUp");
+                Assert.Equal(new[] { "M2BlankDisplay", "Ping", "Loop (3)" }, Texts(root));
+                ui.Click("btnMoveDown");
+                Assert.Equal(new[] { "Ping", "M2BlankDisplay", "Loop (3)" }, Texts(root));
+                Script.Select(ui, loop.Nodes[1]);
+                ui.Click("btnMoveUp");
+                Assert.Equal(new[] { "MDCStopSchedule", "MDCGetStatus" }, Texts(loop));
+
+                // Drag the Ping command into the group.
+                System.Drawing.Rectangle target = loop.Bounds;
+                System.Drawing.Point at = tree.PointToScreen(new System.Drawing.Point(target.X + 2, target.Y + 2));
+                DataObject data = new DataObject("System.Windows.Forms.TreeNode", root.Nodes[0]);
+                Ui.Raise(tree, "OnDragDrop", new DragEventArgs(data, 0, at.X, at.Y, DragDropEffects.Copy, DragDropEffects.Copy));
+                loop = root.Nodes.Cast<TreeNode>().Single(n => n.Name == "Loop");
+                Assert.Equal(new[] { "M2BlankDisplay", "Loop (3)" }, Texts(root));
+                Assert.Equal(new[] { "Ping", "MDCStopSchedule", "MDCGetStatus" }, Texts(loop));
+
+                Script.Select(ui, loop.Nodes[0]);
+                Ui.Raise(tree, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+                Assert.Equal(2, loop.Nodes.Count);
+                Script.Select(ui, loop);
+                ui.Message(DialogResult.Cancel);
+                Ui.Raise(tree, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+                Assert.Equal(2, root.Nodes.Count);
+                ui.Message(DialogResult.OK);
+                Ui.Raise(tree, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+                Assert.Equal(new[] { "M2BlankDisplay" }, Texts(root));
+                ui.AssertAnswered();
+            });
+        }
     }
 }
