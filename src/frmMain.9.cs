@@ -243,6 +243,7 @@ namespace AutomatedScriptUtility
                     lock (this)
                     {
                         c.CommName = comm.CommunicationName;
+                        c.ComPortName = (comm.CommunicationConnection == Comm.ConnectionType.Direct) ? comm.Param1 : null;
                     }
                     c.Execute(nc, error);
                 }
@@ -384,6 +385,10 @@ namespace AutomatedScriptUtility
 
         private void worker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                AddLog(new Log(e.Error.Message, "Script", Color.LightPink));
+            }
             EnableControls();
         }
 

@@ -12,7 +12,7 @@ namespace AutomatedScriptUtility.Tests
         const string Missing = "Missing one or more parameters.";
         const string Malformed = "One or more parameters are incorrectly formatted.";
 
-        static void Direct(CommDialog d, string name, string port)
+        internal static void Direct(CommDialog d, string name, string port)
         {
             Ui.Type(d, "txtName", name);
             ((RadioButton)Ui.Field(d, "rdoDirect")).Checked = true;

@@ -20,14 +20,30 @@ namespace AutomatedScriptUtility.Tests
         public readonly List<string> Messages = new List<string>();
         public frmMain Main;
 
+        // One UI thread for the whole test run: Mono ties the window system's context to the first one.
+        static readonly System.Collections.Concurrent.BlockingCollection<Action> work = new System.Collections.Concurrent.BlockingCollection<Action>();
+
+        static Ui()
+        {
+            Thread thread = new Thread(() =>
+            {
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                foreach (Action action in work.GetConsumingEnumerable())
+                    action();
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
         public static void Run(Action<Ui> body)
         {
             Exception error = null;
-            Thread thread = new Thread(() =>
+            ManualResetEvent done = new ManualResetEvent(false);
+            work.Add(() =>
             {
                 try
                 {
-                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                     Ui ui = new Ui();
                     ui.Main = new frmMain();
                     ui.Main.Show();
@@ -35,13 +51,12 @@ namespace AutomatedScriptUtility.Tests
                     timer.Tick += (s, e) => ui.Answer();
                     timer.Start();
                     try { body(ui); }
-                    finally { timer.Stop(); frmMain.cancellationPending = true; ui.Main.Close(); ui.Main.Dispose(); }
+                    finally { frmMain.cancellationPending = true; ui.Pump(() => !ui.Main.worker.IsBusy); timer.Stop(); ui.Main.Close(); ui.Main.Dispose(); }
                 }
                 catch (Exception e) { error = e; }
+                finally { done.Set(); }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
+            done.WaitOne();
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
         }
