@@ -540,6 +540,18 @@ namespace AutomatedScriptUtility
             }
         }
 
+        //Only the list on the shown tab keeps a selection, so that Add Command adds what the user sees selected.
+        private void tabCommands_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            foreach (ListView list in new ListView[] { lstvCommands, lstvMDC, listViewDM100Commands })
+            {
+                if (list.Parent != tabCommands.SelectedTab)
+                {
+                    list.SelectedItems.Clear();
+                }
+            }
+        }
+
         private void mnuAbout_Click(object sender, EventArgs e)
         {
             About a = new About();

@@ -357,6 +357,7 @@ namespace AutomatedScriptUtility
             this.tabCommands.SelectedIndex = 0;
             this.tabCommands.Size = new System.Drawing.Size(298, 518);
             this.tabCommands.TabIndex = 10;
+            this.tabCommands.SelectedIndexChanged += new System.EventHandler(this.tabCommands_SelectedIndexChanged);
             this.tabM2.Controls.Add((System.Windows.Forms.Control) this.lstvCommands);
             this.tabM2.Location = new System.Drawing.Point(4, 22);
             this.tabM2.Name = "tabM2";

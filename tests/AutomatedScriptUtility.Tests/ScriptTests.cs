@@ -57,6 +57,13 @@ namespace AutomatedScriptUtility.Tests
                 ui.AssertAnswered();
                 Assert.Equal(new[] { "Missing one or more parameters.", "One or more parameters are incorrectly formatted." }, ui.Messages);
                 Assert.Empty(ui.Get<TreeView>("trvScript").Nodes[0].Nodes);
+
+                // The entry picked on the shown tab is the one added, whatever another tab's list still holds.
+                ui.Get<TabControl>("tabCommands").SelectedIndex = 1;
+                ui.Get<ListView>("lstvMDC").Items.Cast<ListViewItem>().First(i => i.Text == "Erase Firmware").Selected = true;
+                ui.Fill<Other_Forms.Generic>(f => Assert.Equal("Erase Firmware", f.Text));
+                ui.Click("btnAddCommand");
+                Assert.Equal("MDCEraseFirmware", ui.Get<TreeView>("trvScript").Nodes[0].Nodes[0].Text);
             });
         }
 
