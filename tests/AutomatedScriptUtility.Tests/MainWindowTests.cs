@@ -17,5 +17,16 @@ namespace AutomatedScriptUtility.Tests
                 Assert.Matches(@"^Automated Script Utility v[\d.]+ - x(64|86)$", ui.Main.Text);
             });
         }
+
+        [Fact]
+        public void HelpAboutShowsNameAndVersion()
+        {
+            Ui.Run(ui =>
+            {
+                ui.Fill<About>(a => Assert.Contains("Version " + typeof(frmMain).Assembly.GetName().Version, string.Join(" ", Script.Controls(a).Select(c => c.Text))));
+                ui.Get<ToolStripMenuItem>("mnuAbout").PerformClick();
+                ui.AssertAnswered();
+            });
+        }
     }
 }
