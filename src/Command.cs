@@ -219,9 +219,10 @@ namespace AutomatedScriptUtility
           else
           {
             e = new Log("OK", "M2 Get File", System.Drawing.Color.LightGreen, now, commName, "Address: " + this.DisplayAddress.ToString() + "\nFile name: " + this.FileName + "\nCompressed: " + this.Compress.ToString());
+            FileStream fileStream = null;
             try
             {
-              FileStream fileStream = new FileStream(this.NewFileName, FileMode.Create, FileAccess.ReadWrite);
+              fileStream = new FileStream(this.NewFileName, FileMode.Create, FileAccess.ReadWrite);
               BinaryWriter binaryWriter = new BinaryWriter((Stream) fileStream);
               binaryWriter.Write((byte[]) lpvFileData);
               binaryWriter.Close();
@@ -229,6 +230,8 @@ namespace AutomatedScriptUtility
             }
             catch (Exception)
             {
+              if (fileStream != null)
+                fileStream.Close();
               e.LogEntry = "Unable to open file";
               e.BackColor = System.Drawing.Color.LightPink;
             }

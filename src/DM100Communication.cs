@@ -292,6 +292,11 @@ namespace AutomatedScriptUtility
                 return new Response(hasError: true, errorDescription: "No data received", data: string.Empty);
             }
 
+            if (rawData.Length < 5)
+            {
+                return new Response(hasError: true, errorDescription: "Incomplete data received", data: string.Empty);
+            }
+
             bool ack = false;
             // 0x3F is the prefix for Get commands
             if ((rawData[1] == (byte)0x3F) && (rawData[2] == (byte)0x50) && (rawData[3] == (byte)0x2C))
@@ -318,6 +323,10 @@ namespace AutomatedScriptUtility
                 {
                     // Strip off the STX byte and escape code in bytes 2-4
                     return new Response(data.Substring(4, ETXLocation - 4));
+                }
+                else if (ETXLocation < 0)
+                {
+                    return new Response(hasError: true, errorDescription: "Incomplete data received", data: string.Empty);
                 }
                 else
                 {
@@ -351,7 +360,7 @@ namespace AutomatedScriptUtility
                 }
             }
 
-            return null;
+            return new Response(hasError: true, errorDescription: "Unrecognized response", data: string.Empty);
         }            
 
         #endregion

@@ -76,9 +76,10 @@ namespace AutomatedScriptUtility
                 iError = network.MdcGetGraphic(this.DisplayAddress, this.GraphicName, Height, Width, out bitmap);
                 if (iError == V15NetError.NO_ERROR)
                 {
+                    FileStream fs = null;
                     try
                     {
-                        FileStream fs = new FileStream(this.FileName, FileMode.Create, FileAccess.ReadWrite);
+                        fs = new FileStream(this.FileName, FileMode.Create, FileAccess.ReadWrite);
                         BinaryWriter bw = new BinaryWriter(fs);
                         bw.Write((byte[])bitmap);
                         bw.Close();
@@ -86,6 +87,8 @@ namespace AutomatedScriptUtility
                     }
                     catch (Exception ex)
                     {
+                        if (fs != null)
+                            fs.Close();
                         Log l = new Log("Unable to save message",
                             "MDC Get Graphic",
                             System.Drawing.Color.LightPink,

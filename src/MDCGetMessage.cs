@@ -52,9 +52,10 @@ namespace AutomatedScriptUtility
                 Log log;
                 if (iError == V15NetError.NO_ERROR)
                 {
+                    FileStream fs = null;
                     try
                     {
-                        FileStream fs = new FileStream(this.FileName, FileMode.Create, FileAccess.ReadWrite);
+                        fs = new FileStream(this.FileName, FileMode.Create, FileAccess.ReadWrite);
                         BinaryWriter bw = new BinaryWriter(fs);
                         bw.Write((byte[])message);
                         bw.Close();
@@ -69,6 +70,8 @@ namespace AutomatedScriptUtility
                     }
                     catch (Exception ex)
                     {
+                        if (fs != null)
+                            fs.Close();
                         log = new Log("Unable to retrieve message",
                             "MDC Get Message",
                            System.Drawing.Color.LightPink,

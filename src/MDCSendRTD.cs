@@ -85,7 +85,17 @@ namespace AutomatedScriptUtility
                 }
                 else if (this.RTDType == RTDDataType.FILE)
                 {
-                    string data = System.Text.Encoding.Default.GetString(File.ReadAllBytes(DataFilePath));
+                    string data;
+                    try
+                    {
+                        data = System.Text.Encoding.Default.GetString(File.ReadAllBytes(DataFilePath));
+                    }
+                    catch (Exception)
+                    {
+                        this.FireLog(new Log("Unable to open file", "MDC Send RTD", System.Drawing.Color.LightPink, DateTime.Now, name,
+                            "Address: " + this.DisplayAddress.ToString() + Environment.NewLine + "File Path: " + this.DataFilePath));
+                        return;
+                    }
                     iError = network.MdcSendRTD(this.DisplayAddress, this.Offset, this.Length, data);
                 }
 

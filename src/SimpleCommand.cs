@@ -58,6 +58,14 @@ namespace AutomatedScriptUtility
         }
 
         public string ComPortName { get; set; }
+
+        /// <summary>
+        /// A copy of this command, so that each parallel thread sets its own communication on it
+        /// </summary>
+        public Command Clone()
+        {
+            return (Command)MemberwiseClone();
+        }
     }
 
 

@@ -951,7 +951,17 @@ namespace AutomatedScriptUtility
                 }
                 else if (RTDType == RTDDataType.FILE)
                 {
-                    string text = System.Text.Encoding.Default.GetString(System.IO.File.ReadAllBytes(DataFilePath));
+                    string text;
+                    try
+                    {
+                        text = System.Text.Encoding.Default.GetString(System.IO.File.ReadAllBytes(DataFilePath));
+                    }
+                    catch (Exception)
+                    {
+                        FireLog(new Log("Unable to open file", "M2 Send RTD", Color.LightPink, DateTime.Now, commName,
+                            "Address: " + DisplayAddress.ToString() + Environment.NewLine + "File Path: " + DataFilePath));
+                        return;
+                    }
                     iError = network.M2SendRTD(DisplayAddress, Offset, Length, UpdateDisplay, text);
                 }
                 DateTime date = DateTime.Now;
@@ -1055,6 +1065,8 @@ namespace AutomatedScriptUtility
                     return "Auto";
                 case DimmingType.DIM_MANUAL:
                     return "Manual";
+                case DimmingType.DIM_SCHEDULE:
+                    return "Schedule";
             }
 
             return "Manual";

@@ -29,10 +29,15 @@ namespace AutomatedScriptUtility
             {
                 if (trvScript.SelectedNode.Name == "Loop")
                 {
-                    if ((trvScript.TopNode.Name == "CScript" && trvScript.TopNode.Nodes.Count > 1) || (trvScript.TopNode.Parent != null && trvScript.TopNode.Parent.Name == "CScript"))
+                    if (trvScript.SelectedNode.Parent.Nodes.Count > 1)
                     {
                         btnMoveDown.Enabled = true;
                         btnMoveUp.Enabled = true;
+                    }
+                    else
+                    {
+                        btnMoveDown.Enabled = false;
+                        btnMoveUp.Enabled = false;
                     }
                 }
                 else
@@ -89,6 +94,7 @@ namespace AutomatedScriptUtility
             objSaveFileDialog.Filter = "XML files (*.xml)|*.xml";
             if (objSaveFileDialog.ShowDialog() == DialogResult.OK)
                 TreeViewToXML().Save(objSaveFileDialog.FileName);
+            objSaveFileDialog.Dispose();
         }
 
         public XmlDocument TreeViewToXML()

@@ -58,6 +58,7 @@ namespace AutomatedScriptUtility
 			{
 				existentfile.Save(dialog.FileName);
 			}
+			dialog.Dispose();
 		}
 
 		private void OpenLog(string fileName)

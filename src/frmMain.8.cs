@@ -26,9 +26,9 @@ namespace AutomatedScriptUtility
 				{
 					// generic object for all displays
 					_param.DisplayAddress = _form.address;
-					return;
 				}
-			
+				_form.Dispose();
+				return;
 			}
 
 			else if (trvScript.SelectedNode.Tag is M2BlankDisplay)

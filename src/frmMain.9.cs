@@ -272,9 +272,10 @@ namespace AutomatedScriptUtility
                 {
                     //Create a new comm using the comm object
                     Comm c = new Comm(comm.CommunicationName, comm.CommunicationConnection, comm.Param1, comm.Param2, comm.TimeOut, comm.MaxRetries);
+                    List<Command> commands = cmdList.ConvertAll(command => command.Clone());
 
                     thread = new Thread(delegate() {
-                        this.ExecuteParallel(c, cmdList);
+                        this.ExecuteParallel(c, commands);
                     }
                     );
                     thread.Name = "thread " + threadCount.ToString();

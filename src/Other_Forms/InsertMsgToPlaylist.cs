@@ -275,6 +275,7 @@ namespace AutomatedScriptUtility.Other_Forms
           this.txtRotationFrequency.Size = new System.Drawing.Size(190, 20);
           this.txtRotationFrequency.TabIndex = 4;
           this.txtRotationFrequency.TextAlign = HorizontalAlignment.Right;
+          this.cmbMessagePriority.DropDownStyle = ComboBoxStyle.DropDownList;
           this.cmbMessagePriority.FormattingEnabled = true;
           this.cmbMessagePriority.Items.AddRange(new object[2]
           {
@@ -286,6 +287,7 @@ namespace AutomatedScriptUtility.Other_Forms
           this.cmbMessagePriority.Size = new System.Drawing.Size(190, 21);
           this.cmbMessagePriority.TabIndex = 6;
           this.cmbMessagePriority.Text = "Low";
+          this.cmbActivationPriority.DropDownStyle = ComboBoxStyle.DropDownList;
           this.cmbActivationPriority.FormattingEnabled = true;
           this.cmbActivationPriority.Items.AddRange(new object[4]
           {
@@ -305,6 +307,7 @@ namespace AutomatedScriptUtility.Other_Forms
           this.label8.Size = new System.Drawing.Size(82, 13);
           this.label8.TabIndex = 14;
           this.label8.Text = "Message mode:";
+          this.cmbMessageMode.DropDownStyle = ComboBoxStyle.DropDownList;
           this.cmbMessageMode.FormattingEnabled = true;
           this.cmbMessageMode.Items.AddRange(new object[3]
           {

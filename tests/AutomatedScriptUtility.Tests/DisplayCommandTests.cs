@@ -83,7 +83,7 @@ namespace AutomatedScriptUtility.Tests
         [Fact]
         public void EveryM2CommandWorksOnTheDisplay()
         {
-            string source = Temp(), saved = Temp();
+            string source = Temp(), saved = Temp(), missing = Temp();
             File.WriteAllBytes(source, Bytes);
             Run(21010, "lstvCommands", "M2 Commands", new[]
             {
@@ -102,6 +102,7 @@ namespace AutomatedScriptUtility.Tests
                 R("Select Frame", "M2 Select Frame", "OK", "Frame number: 3", "messagename", "m2", "framenumber", 3, "clearplaylist", false),
                 R("Set Dimming", "M2 Set Dimming", "OK", "Dimming type: Manual\nDimming level: 42", "dimmingtype", 1, "dimminglevel", 42),
                 R("Send RTD", "M2 Send RTD", "OK", "Length: 5|Data: hello", "offset", 0, "length", 5, "data", "hello"),
+                R("Send RTD", "M2 Send RTD", "Unable to open file", "File Path: " + missing, "offset", 0, "length", 5, "RTDType", RTDDataType.FILE, "RTDDataFilePath", missing),
                 R("Run Schedule", "M2 Run Schedule", "OK", "Schedule: s1", "schedulename", "s1"),
                 R("Set Time", "M2 Set Time", "OK", "Time: " + Time, "Time", Time, "UseCurrentTime", false),
                 R("Get Status", "M2 Get Status", "OK", "Free Volatile Memory: " + string.Format("{0:0,0}", 65536 - 5)
@@ -173,6 +174,7 @@ namespace AutomatedScriptUtility.Tests
                 R("Stop Counter", "MDC Stop Counter", "OK", "Timer ID: 2", "TimerID", 2),
                 R("Start Counter", "MDC Start Counter", NotFound, "Timer ID: 3", "TimerID", 3),
                 R("Send RTD", "MDC Send RTD", "OK", "Length: 3|Data: abc", "Offset", 0, "Length", 3, "Data", "abc"),
+                R("Send RTD", "MDC Send RTD", "Unable to open file", "File Path: " + missing, "Offset", 0, "Length", 3, "RTDType", RTDDataType.FILE, "RTDDataFilePath", missing),
                 R("Test Pattern", "MDC Test Pattern", "OK", "Pattern: All On", "Pattern", MdcDisplayTestPattern.MdcDisplayTestPattern_AllOn),
                 R("Set Software Address", "MDC Set Software Address", "OK", "Software address: 2", "SoftwareAddress", 2),
                 R("Get Status", "MDC Get Status", V15NetError.cV15NErr_NoResponse.ToString(), "Address: 1"),

@@ -58,6 +58,21 @@ namespace AutomatedScriptUtility.Tests
                 Assert.Equal(new[] { "Missing one or more parameters.", "One or more parameters are incorrectly formatted." }, ui.Messages);
                 Assert.Empty(ui.Get<TreeView>("trvScript").Nodes[0].Nodes);
 
+                // A priority typed that is not in the list is no priority.
+                foreach (ListViewItem i in ui.Get<ListView>("lstvCommands").Items)
+                    i.Selected = i.Text == "Insert Message to Playlist";
+                ui.Fill<Other_Forms.InsertMsgToPlaylist>(f =>
+                {
+                    Script.Defaults(f);
+                    ComboBox priority = (ComboBox)Ui.Field(f, "cmbMessagePriority");
+                    priority.SelectedIndex = -1;
+                    priority.Text = "Urgent";
+                }).Message().Then<Other_Forms.InsertMsgToPlaylist>(f => f.CancelButton.PerformClick());
+                ui.Click("btnAddCommand");
+                ui.AssertAnswered();
+                Assert.Equal("Missing one or more parameters.", ui.Messages.Last());
+                Assert.Empty(ui.Get<TreeView>("trvScript").Nodes[0].Nodes);
+
                 // The entry picked on the shown tab is the one added, whatever another tab's list still holds.
                 ui.Get<TabControl>("tabCommands").SelectedIndex = 1;
                 ui.Get<ListView>("lstvMDC").Items.Cast<ListViewItem>().First(i => i.Text == "Erase Firmware").Selected = true;
@@ -155,6 +170,18 @@ namespace AutomatedScriptUtility.Tests
                 ui.Message(DialogResult.OK);
                 Ui.Raise(tree, "OnKeyDown", new KeyEventArgs(Keys.Delete));
                 Assert.Equal(new[] { "M2BlankDisplay" }, Texts(root));
+
+                // A group alone under CScript does not move, whatever was selected before it.
+                Script.Select(ui, root.Nodes[0]);
+                Ui.Raise(tree, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+                loop = Script.Group(ui, 1);
+                Script.Add(ui, "lstvCommands", "Ping");
+                Script.Add(ui, "lstvCommands", "Ping");
+                Script.Select(ui, loop.Nodes[1]);
+                Assert.True(ui.Get<Button>("btnMoveUp").Enabled);
+                Script.Select(ui, loop);
+                Assert.False(ui.Get<Button>("btnMoveUp").Enabled);
+                Assert.False(ui.Get<Button>("btnMoveDown").Enabled);
                 ui.AssertAnswered();
             });
         }
