@@ -47,13 +47,13 @@ namespace AutomatedScriptUtility
             this.btnOK.Text = "&OK";
             this.btnOK.UseVisualStyleBackColor = true;
             this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnOK;
+            this.CancelButton = this.btnOK;
             this.ClientSize = new System.Drawing.Size(272, 95);
-            this.Controls.Add((Control) this.label1);
-            this.Controls.Add((Control) this.btnOK);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.btnOK);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

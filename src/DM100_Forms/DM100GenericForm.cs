@@ -44,7 +44,7 @@ namespace AutomatedScriptUtility.DM100_Forms
         {
             if (this.txtParam1.Text == "")
             {
-                int num1 = (int) MessageBox.Show("Missing one or more parameters.");
+                MessageBox.Show("Missing one or more parameters.");
                 this.txtParam1.Focus();
             }
             else
@@ -104,15 +104,15 @@ namespace AutomatedScriptUtility.DM100_Forms
             this.lblParam1.Size = new System.Drawing.Size(58, 13);
             this.lblParam1.TabIndex = 3;
             this.lblParam1.Text = "Parameter:";
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 76);
-            this.Controls.Add((Control) this.btnCancel);
-            this.Controls.Add((Control) this.btnOK);
-            this.Controls.Add((Control) this.txtParam1);
-            this.Controls.Add((Control) this.lblParam1);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.txtParam1);
+            this.Controls.Add(this.lblParam1);
             this.MaximizeBox = false;
             this.Name = "DM100GenericForm";
             this.Text = "DM100";

@@ -47,7 +47,7 @@ namespace AutomatedScriptUtility.DM100_Forms
         {
             if (this.cmbMode.Text == "" || this.txtLevel.Text == "")
             {
-                int num1 = (int) MessageBox.Show("Missing one or more parameters.");
+                MessageBox.Show("Missing one or more parameters.");
                 this.cmbMode.Focus();
             }
             else
@@ -58,7 +58,7 @@ namespace AutomatedScriptUtility.DM100_Forms
                 }
                 catch (Exception)
                 {
-                    int num2 = (int) MessageBox.Show("One or more parameters are incorrectly formatted.");
+                    MessageBox.Show("One or more parameters are incorrectly formatted.");
                     this.txtLevel.Focus();
                     return;
                 }
@@ -113,8 +113,8 @@ namespace AutomatedScriptUtility.DM100_Forms
             this.cmbMode.FormattingEnabled = true;
             this.cmbMode.Items.AddRange(new object[2]
             {
-                (object) "Manual",
-                (object) "Auto"
+                "Manual",
+                "Auto"
             });
             this.cmbMode.Location = new System.Drawing.Point(120, 9);
             this.cmbMode.Name = "cmbMode";
@@ -138,17 +138,17 @@ namespace AutomatedScriptUtility.DM100_Forms
             this.label2.Size = new System.Drawing.Size(36, 13);
             this.label2.TabIndex = 5;
             this.label2.Text = "Level:";
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 102);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.label1);
-            this.Controls.Add((Control) this.txtLevel);
-            this.Controls.Add((Control) this.cmbMode);
-            this.Controls.Add((Control) this.btnOK);
-            this.Controls.Add((Control) this.btnCancel);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.txtLevel);
+            this.Controls.Add(this.cmbMode);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
             this.MaximizeBox = false;
             this.Name = "DM100SetDimmingForm";
             this.Text = "Set Intensity";

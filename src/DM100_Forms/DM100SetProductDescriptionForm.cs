@@ -60,7 +60,7 @@ namespace AutomatedScriptUtility.DM100_Forms
         {
             if (this.txtProductId.Text == "" || this.txtDescription.Text == "" || this.txtAbbreviation.Text == "")
             {
-                int num1 = (int) MessageBox.Show("Missing one or more parameters.");
+                MessageBox.Show("Missing one or more parameters.");
                 this.txtProductId.Focus();
             }
             else
@@ -144,19 +144,19 @@ namespace AutomatedScriptUtility.DM100_Forms
             this.label3.Size = new System.Drawing.Size(69, 13);
             this.label3.TabIndex = 7;
             this.label3.Text = "Abbreviation:";
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 128);
-            this.Controls.Add((Control) this.label3);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.label1);
-            this.Controls.Add((Control) this.txtAbbreviation);
-            this.Controls.Add((Control) this.txtDescription);
-            this.Controls.Add((Control) this.txtProductId);
-            this.Controls.Add((Control) this.btnOK);
-            this.Controls.Add((Control) this.btnCancel);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.txtAbbreviation);
+            this.Controls.Add(this.txtDescription);
+            this.Controls.Add(this.txtProductId);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
             this.MaximizeBox = false;
             this.Name = "DM100SetProductDescriptionForm";
             this.Text = "Set Product Description";

@@ -46,7 +46,7 @@ namespace AutomatedScriptUtility.DM100_Forms
         {
             if (this.txtProductId.Text == "" || this.txtLineNumber.Text == "")
             {
-                int num1 = (int) MessageBox.Show("Missing one or more parameters.");
+                MessageBox.Show("Missing one or more parameters.");
                 this.txtProductId.Focus();
             }
             else
@@ -58,7 +58,7 @@ namespace AutomatedScriptUtility.DM100_Forms
                 }
                 catch (Exception)
                 {
-                    int num2 = (int) MessageBox.Show("One or more parameters are incorrectly formatted.");
+                    MessageBox.Show("One or more parameters are incorrectly formatted.");
                     this.txtProductId.Focus();
                     return;
                 }
@@ -131,17 +131,17 @@ namespace AutomatedScriptUtility.DM100_Forms
             this.label2.Size = new System.Drawing.Size(68, 13);
             this.label2.TabIndex = 5;
             this.label2.Text = "Line number:";
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 102);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.label1);
-            this.Controls.Add((Control) this.txtLineNumber);
-            this.Controls.Add((Control) this.txtProductId);
-            this.Controls.Add((Control) this.btnOK);
-            this.Controls.Add((Control) this.btnCancel);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.txtLineNumber);
+            this.Controls.Add(this.txtProductId);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
             this.MaximizeBox = false;
             this.Name = "DM100SetProductMappingForm";
             this.Text = "Set Product Mapping";

@@ -46,7 +46,7 @@ namespace AutomatedScriptUtility.DM100_Forms
         {
             if (this.txtProductId.Text == "" || this.txtPrice.Text == "")
             {
-                int num1 = (int) MessageBox.Show("Missing one or more parameters.");
+                MessageBox.Show("Missing one or more parameters.");
                 this.txtProductId.Focus();
             }
             else
@@ -119,17 +119,17 @@ namespace AutomatedScriptUtility.DM100_Forms
             this.label2.Size = new System.Drawing.Size(34, 13);
             this.label2.TabIndex = 5;
             this.label2.Text = "Price:";
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 102);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.label1);
-            this.Controls.Add((Control) this.txtPrice);
-            this.Controls.Add((Control) this.txtProductId);
-            this.Controls.Add((Control) this.btnOK);
-            this.Controls.Add((Control) this.btnCancel);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.txtPrice);
+            this.Controls.Add(this.txtProductId);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
             this.MaximizeBox = false;
             this.Name = "DM100SetProductPriceForm";
             this.Text = "Set Product Price";

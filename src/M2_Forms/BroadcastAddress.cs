@@ -46,7 +46,7 @@ namespace AutomatedScriptUtility.M2_Forms
         {
             if (this.txtAddress.Text == "" || this.txtBroadcast.Text == "")
             {
-                int num1 = (int) MessageBox.Show("Missing one or more parameters.");
+                MessageBox.Show("Missing one or more parameters.");
                 this.txtAddress.Focus();
             }
             else
@@ -58,7 +58,7 @@ namespace AutomatedScriptUtility.M2_Forms
                 }
                 catch (Exception)
                 {
-                    int num2 = (int) MessageBox.Show("One or more parameters are incorrectly formatted.");
+                    MessageBox.Show("One or more parameters are incorrectly formatted.");
                     this.txtAddress.Focus();
                     return;
                 }
@@ -132,17 +132,17 @@ namespace AutomatedScriptUtility.M2_Forms
             this.label2.Size = new System.Drawing.Size(102, 13);
             this.label2.TabIndex = 5;
             this.label2.Text = "Broadcast address:";
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 102);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.txtBroadcast);
-            this.Controls.Add((Control) this.label1);
-            this.Controls.Add((Control) this.txtAddress);
-            this.Controls.Add((Control) this.btnCancel);
-            this.Controls.Add((Control) this.btnOK);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.txtBroadcast);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.txtAddress);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.btnOK);
             this.MaximizeBox = false;
             this.Name = "BroadcastAddress";
             this.Text = "Broadcast Address";

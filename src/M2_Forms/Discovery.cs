@@ -60,7 +60,7 @@ namespace AutomatedScriptUtility.M2_Forms
         {
             if (this.txtPort.Text == "" || this.txtTimeout.Text == "")
             {
-                int num1 = (int) MessageBox.Show("Missing one or more parameters.");
+                MessageBox.Show("Missing one or more parameters.");
                 this.txtPort.Focus();
             }
             else
@@ -72,7 +72,7 @@ namespace AutomatedScriptUtility.M2_Forms
                 }
                 catch (Exception)
                 {
-                    int num2 = (int) MessageBox.Show("One or more parameters are incorrectly formatted.");
+                    MessageBox.Show("One or more parameters are incorrectly formatted.");
                     this.txtPort.Focus();
                     return;
                 }
@@ -159,19 +159,19 @@ namespace AutomatedScriptUtility.M2_Forms
             this.label3.Size = new System.Drawing.Size(41, 13);
             this.label3.TabIndex = 7;
             this.label3.Text = "Scopes:";
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 128);
-            this.Controls.Add((Control) this.label3);
-            this.Controls.Add((Control) this.txtScopes);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.txtTimeout);
-            this.Controls.Add((Control) this.label1);
-            this.Controls.Add((Control) this.txtPort);
-            this.Controls.Add((Control) this.btnCancel);
-            this.Controls.Add((Control) this.btnOK);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.txtScopes);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.txtTimeout);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.txtPort);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.btnOK);
             this.MaximizeBox = false;
             this.Name = "Discovery";
             this.Text = "Discovery";

@@ -59,7 +59,7 @@ namespace AutomatedScriptUtility.M2_Forms
         {
             if (this.txtAddress.Text == "" || this.cmbBaudRate.Text == "")
             {
-                int num1 = (int) MessageBox.Show("Missing one or more parameters.");
+                MessageBox.Show("Missing one or more parameters.");
                 this.txtAddress.Focus();
             }
             else
@@ -71,7 +71,7 @@ namespace AutomatedScriptUtility.M2_Forms
                 }
                 catch (Exception)
                 {
-                    int num2 = (int) MessageBox.Show("One or more parameters are incorrectly formatted.");
+                    MessageBox.Show("One or more parameters are incorrectly formatted.");
                     this.txtAddress.Focus();
                     return;
                 }
@@ -138,14 +138,14 @@ namespace AutomatedScriptUtility.M2_Forms
             this.cmbBaudRate.FormattingEnabled = true;
             this.cmbBaudRate.Items.AddRange(new object[8]
             {
-                (object) "1200",
-                (object) "2400",
-                (object) "4800",
-                (object) "9600",
-                (object) "19200",
-                (object) "38400",
-                (object) "57600",
-                (object) "115200"
+                "1200",
+                "2400",
+                "4800",
+                "9600",
+                "19200",
+                "38400",
+                "57600",
+                "115200"
             });
             this.cmbBaudRate.Location = new System.Drawing.Point(120, 35);
             this.cmbBaudRate.Name = "cmbBaudRate";
@@ -165,18 +165,18 @@ namespace AutomatedScriptUtility.M2_Forms
             this.chkApplyBaudRate.TabIndex = 2;
             this.chkApplyBaudRate.Text = "Apply baud rate";
             this.chkApplyBaudRate.UseVisualStyleBackColor = true;
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 128);
-            this.Controls.Add((Control) this.chkApplyBaudRate);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.cmbBaudRate);
-            this.Controls.Add((Control) this.label1);
-            this.Controls.Add((Control) this.txtAddress);
-            this.Controls.Add((Control) this.btnCancel);
-            this.Controls.Add((Control) this.btnOK);
+            this.Controls.Add(this.chkApplyBaudRate);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.cmbBaudRate);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.txtAddress);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.btnOK);
             this.MaximizeBox = false;
             this.Name = "SetBaudRate";
             this.Text = "Set Baud Rate";

@@ -242,9 +242,9 @@ namespace AutomatedScriptUtility.MDC_Forms
             this.cmbEvent.FormattingEnabled = true;
             this.cmbEvent.Items.AddRange(new object[3]
             {
-                (object) "Run Message",
-                (object) "Blank Display",
-                (object) "Set Dimming"
+                "Run Message",
+                "Blank Display",
+                "Set Dimming"
             });
             this.cmbEvent.Location = new System.Drawing.Point(120, 38);
             this.cmbEvent.Name = "cmbEvent";
@@ -314,9 +314,9 @@ namespace AutomatedScriptUtility.MDC_Forms
             this.cmbDimmingType.FormattingEnabled = true;
             this.cmbDimmingType.Items.AddRange(new object[3]
             {
-                (object) "Auto",
-                (object) "Manual",
-                (object) "Schedule"
+                "Auto",
+                "Manual",
+                "Schedule"
             });
             this.cmbDimmingType.Location = new System.Drawing.Point(120, 194);
             this.cmbDimmingType.Name = "cmbDimmingType";
@@ -335,30 +335,30 @@ namespace AutomatedScriptUtility.MDC_Forms
             this.txtDimLevel.TabIndex = 8;
             this.txtDimLevel.Text = "0";
             this.txtDimLevel.TextAlign = HorizontalAlignment.Right;
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 289);
-            this.Controls.Add((Control) this.label8);
-            this.Controls.Add((Control) this.label7);
-            this.Controls.Add((Control) this.label6);
-            this.Controls.Add((Control) this.label5);
-            this.Controls.Add((Control) this.label4);
-            this.Controls.Add((Control) this.label3);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.label1);
-            this.Controls.Add((Control) this.txtDimLevel);
-            this.Controls.Add((Control) this.cmbDimmingType);
-            this.Controls.Add((Control) this.txtDays);
-            this.Controls.Add((Control) this.dtpDateOff);
-            this.Controls.Add((Control) this.dtpDateOn);
-            this.Controls.Add((Control) this.chkEraseMessage);
-            this.Controls.Add((Control) this.txtMessageName);
-            this.Controls.Add((Control) this.cmbEvent);
-            this.Controls.Add((Control) this.txtAddress);
-            this.Controls.Add((Control) this.btnOK);
-            this.Controls.Add((Control) this.btnCancel);
+            this.Controls.Add(this.label8);
+            this.Controls.Add(this.label7);
+            this.Controls.Add(this.label6);
+            this.Controls.Add(this.label5);
+            this.Controls.Add(this.label4);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.txtDimLevel);
+            this.Controls.Add(this.cmbDimmingType);
+            this.Controls.Add(this.txtDays);
+            this.Controls.Add(this.dtpDateOff);
+            this.Controls.Add(this.dtpDateOn);
+            this.Controls.Add(this.chkEraseMessage);
+            this.Controls.Add(this.txtMessageName);
+            this.Controls.Add(this.cmbEvent);
+            this.Controls.Add(this.txtAddress);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

@@ -130,25 +130,25 @@ namespace AutomatedScriptUtility.MDC_Forms
             this.cmbScheduleMode.FormattingEnabled = true;
             this.cmbScheduleMode.Items.AddRange(new object[2]
             {
-                (object) "Normal",
-                (object) "Immediate"
+                "Normal",
+                "Immediate"
             });
             this.cmbScheduleMode.Location = new System.Drawing.Point(120, 38);
             this.cmbScheduleMode.Name = "cmbScheduleMode";
             this.cmbScheduleMode.Size = new System.Drawing.Size(190, 21);
             this.cmbScheduleMode.TabIndex = 1;
             this.cmbScheduleMode.SelectedIndex = 0;
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 107);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.label1);
-            this.Controls.Add((Control) this.cmbScheduleMode);
-            this.Controls.Add((Control) this.txtAddress);
-            this.Controls.Add((Control) this.btnOK);
-            this.Controls.Add((Control) this.btnCancel);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.cmbScheduleMode);
+            this.Controls.Add(this.txtAddress);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

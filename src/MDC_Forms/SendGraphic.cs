@@ -212,32 +212,32 @@ namespace AutomatedScriptUtility.MDC_Forms
             this.cmbColorTechnology.FormattingEnabled = true;
             this.cmbColorTechnology.Items.AddRange(new object[3]
             {
-                (object) "Monochrome",
-                (object) "Tricolor",
-                (object) "RGB"
+                "Monochrome",
+                "Tricolor",
+                "RGB"
             });
             this.cmbColorTechnology.Location = new System.Drawing.Point(120, 116);
             this.cmbColorTechnology.Name = "cmbColorTechnology";
             this.cmbColorTechnology.Size = new System.Drawing.Size(190, 21);
             this.cmbColorTechnology.TabIndex = 4;
             this.cmbColorTechnology.SelectedIndex = 0;
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 185);
-            this.Controls.Add((Control) this.label5);
-            this.Controls.Add((Control) this.label4);
-            this.Controls.Add((Control) this.label3);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.label1);
-            this.Controls.Add((Control) this.cmbColorTechnology);
-            this.Controls.Add((Control) this.txtGraphicHeight);
-            this.Controls.Add((Control) this.txtGraphicWidth);
-            this.Controls.Add((Control) this.txtGraphicName);
-            this.Controls.Add((Control) this.txtAddress);
-            this.Controls.Add((Control) this.btnOK);
-            this.Controls.Add((Control) this.btnCancel);
+            this.Controls.Add(this.label5);
+            this.Controls.Add(this.label4);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.cmbColorTechnology);
+            this.Controls.Add(this.txtGraphicHeight);
+            this.Controls.Add(this.txtGraphicWidth);
+            this.Controls.Add(this.txtGraphicName);
+            this.Controls.Add(this.txtAddress);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

@@ -146,9 +146,9 @@ namespace AutomatedScriptUtility.MDC_Forms
             this.cmbScheduleMode.FormattingEnabled = true;
             this.cmbScheduleMode.Items.AddRange(new object[3]
             {
-                (object) "Normal",
-                (object) "Auto Run",
-                (object) "Enable Brightness"
+                "Normal",
+                "Auto Run",
+                "Enable Brightness"
             });
             this.cmbScheduleMode.Location = new System.Drawing.Point(120, 38);
             this.cmbScheduleMode.Name = "cmbScheduleMode";
@@ -165,19 +165,19 @@ namespace AutomatedScriptUtility.MDC_Forms
             this.txtScheduleName.Name = "txtScheduleName";
             this.txtScheduleName.Size = new System.Drawing.Size(190, 20);
             this.txtScheduleName.TabIndex = 2;
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 133);
-            this.Controls.Add((Control) this.label3);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.label1);
-            this.Controls.Add((Control) this.txtScheduleName);
-            this.Controls.Add((Control) this.cmbScheduleMode);
-            this.Controls.Add((Control) this.txtAddress);
-            this.Controls.Add((Control) this.btnOK);
-            this.Controls.Add((Control) this.btnCancel);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.txtScheduleName);
+            this.Controls.Add(this.cmbScheduleMode);
+            this.Controls.Add(this.txtAddress);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

@@ -286,9 +286,9 @@ namespace AutomatedScriptUtility.MDC_Forms
             this.cmbDisplayColor.FormattingEnabled = true;
             this.cmbDisplayColor.Items.AddRange(new object[3]
             {
-                (object) "Monochrome",
-                (object) "Tricolor",
-                (object) "RGB"
+                "Monochrome",
+                "Tricolor",
+                "RGB"
             });
             this.cmbDisplayColor.Size = new System.Drawing.Size(190, 21);
             this.cmbDisplayColor.TabIndex = 5;
@@ -305,10 +305,10 @@ namespace AutomatedScriptUtility.MDC_Forms
             this.cmbProtocol.FormattingEnabled = true;
             this.cmbProtocol.Items.AddRange(new object[4]
             {
-                (object) "Standard RTD",
-                (object) "Enhanced RTD",
-                (object) "Encapsulated Standard RTD",
-                (object) "DataView"
+                "Standard RTD",
+                "Enhanced RTD",
+                "Encapsulated Standard RTD",
+                "DataView"
             });
             this.cmbProtocol.Size = new System.Drawing.Size(190, 21);
             this.cmbProtocol.TabIndex = 6;
@@ -341,31 +341,31 @@ namespace AutomatedScriptUtility.MDC_Forms
             this.label9.Size = new System.Drawing.Size(48, 13);
             this.label9.TabIndex = 19;
             this.label9.Text = "Retries:";
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 289);
-            this.Controls.Add((Control) this.label9);
-            this.Controls.Add((Control) this.label8);
-            this.Controls.Add((Control) this.label7);
-            this.Controls.Add((Control) this.label6);
-            this.Controls.Add((Control) this.label5);
-            this.Controls.Add((Control) this.label4);
-            this.Controls.Add((Control) this.label3);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.label1);
-            this.Controls.Add((Control) this.txtRetries);
-            this.Controls.Add((Control) this.txtCom2Param);
-            this.Controls.Add((Control) this.cmbProtocol);
-            this.Controls.Add((Control) this.cmbDisplayColor);
-            this.Controls.Add((Control) this.txtParam3);
-            this.Controls.Add((Control) this.txtParam2);
-            this.Controls.Add((Control) this.txtParam1);
-            this.Controls.Add((Control) this.txtDisplayName);
-            this.Controls.Add((Control) this.txtAddress);
-            this.Controls.Add((Control) this.btnOK);
-            this.Controls.Add((Control) this.btnCancel);
+            this.Controls.Add(this.label9);
+            this.Controls.Add(this.label8);
+            this.Controls.Add(this.label7);
+            this.Controls.Add(this.label6);
+            this.Controls.Add(this.label5);
+            this.Controls.Add(this.label4);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.txtRetries);
+            this.Controls.Add(this.txtCom2Param);
+            this.Controls.Add(this.cmbProtocol);
+            this.Controls.Add(this.cmbDisplayColor);
+            this.Controls.Add(this.txtParam3);
+            this.Controls.Add(this.txtParam2);
+            this.Controls.Add(this.txtParam1);
+            this.Controls.Add(this.txtDisplayName);
+            this.Controls.Add(this.txtAddress);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

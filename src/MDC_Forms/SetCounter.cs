@@ -292,9 +292,9 @@ namespace AutomatedScriptUtility.MDC_Forms
             this.cmbTimerID.FormattingEnabled = true;
             this.cmbTimerID.Items.AddRange(new object[3]
             {
-                (object) "Timer 1",
-                (object) "Timer 2",
-                (object) "Timer 3"
+                "Timer 1",
+                "Timer 2",
+                "Timer 3"
             });
             this.cmbTimerID.Size = new System.Drawing.Size(190, 21);
             this.cmbTimerID.TabIndex = 1;
@@ -322,8 +322,8 @@ namespace AutomatedScriptUtility.MDC_Forms
             this.cmbCountType.FormattingEnabled = true;
             this.cmbCountType.Items.AddRange(new object[2]
             {
-                (object) "Counter",
-                (object) "Timer"
+                "Counter",
+                "Timer"
             });
             this.cmbCountType.Size = new System.Drawing.Size(190, 21);
             this.cmbCountType.TabIndex = 3;
@@ -340,10 +340,10 @@ namespace AutomatedScriptUtility.MDC_Forms
             this.cmbEventType.FormattingEnabled = true;
             this.cmbEventType.Items.AddRange(new object[4]
             {
-                (object) "None",
-                (object) "Blank Display",
-                (object) "Run Message",
-                (object) "Blank and Run"
+                "None",
+                "Blank Display",
+                "Run Message",
+                "Blank and Run"
             });
             this.cmbEventType.Size = new System.Drawing.Size(190, 21);
             this.cmbEventType.TabIndex = 4;
@@ -371,9 +371,9 @@ namespace AutomatedScriptUtility.MDC_Forms
             this.cmbJustification.FormattingEnabled = true;
             this.cmbJustification.Items.AddRange(new object[3]
             {
-                (object) "Left",
-                (object) "Center",
-                (object) "Right"
+                "Left",
+                "Center",
+                "Right"
             });
             this.cmbJustification.Size = new System.Drawing.Size(190, 21);
             this.cmbJustification.TabIndex = 6;
@@ -438,37 +438,37 @@ namespace AutomatedScriptUtility.MDC_Forms
             this.label12.Size = new System.Drawing.Size(90, 13);
             this.label12.TabIndex = 25;
             this.label12.Text = "Count interval:";
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 367);
-            this.Controls.Add((Control) this.label12);
-            this.Controls.Add((Control) this.label11);
-            this.Controls.Add((Control) this.label10);
-            this.Controls.Add((Control) this.label9);
-            this.Controls.Add((Control) this.label8);
-            this.Controls.Add((Control) this.label7);
-            this.Controls.Add((Control) this.label6);
-            this.Controls.Add((Control) this.label5);
-            this.Controls.Add((Control) this.label4);
-            this.Controls.Add((Control) this.label3);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.label1);
-            this.Controls.Add((Control) this.txtCountInterval);
-            this.Controls.Add((Control) this.txtCountValue);
-            this.Controls.Add((Control) this.txtEndValue);
-            this.Controls.Add((Control) this.txtStartValue);
-            this.Controls.Add((Control) this.txtMessageName);
-            this.Controls.Add((Control) this.cmbJustification);
-            this.Controls.Add((Control) this.txtRTDOffset);
-            this.Controls.Add((Control) this.cmbEventType);
-            this.Controls.Add((Control) this.cmbCountType);
-            this.Controls.Add((Control) this.txtOption);
-            this.Controls.Add((Control) this.cmbTimerID);
-            this.Controls.Add((Control) this.txtAddress);
-            this.Controls.Add((Control) this.btnOK);
-            this.Controls.Add((Control) this.btnCancel);
+            this.Controls.Add(this.label12);
+            this.Controls.Add(this.label11);
+            this.Controls.Add(this.label10);
+            this.Controls.Add(this.label9);
+            this.Controls.Add(this.label8);
+            this.Controls.Add(this.label7);
+            this.Controls.Add(this.label6);
+            this.Controls.Add(this.label5);
+            this.Controls.Add(this.label4);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.txtCountInterval);
+            this.Controls.Add(this.txtCountValue);
+            this.Controls.Add(this.txtEndValue);
+            this.Controls.Add(this.txtStartValue);
+            this.Controls.Add(this.txtMessageName);
+            this.Controls.Add(this.cmbJustification);
+            this.Controls.Add(this.txtRTDOffset);
+            this.Controls.Add(this.cmbEventType);
+            this.Controls.Add(this.cmbCountType);
+            this.Controls.Add(this.txtOption);
+            this.Controls.Add(this.cmbTimerID);
+            this.Controls.Add(this.txtAddress);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

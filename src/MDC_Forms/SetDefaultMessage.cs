@@ -142,8 +142,8 @@ namespace AutomatedScriptUtility.MDC_Forms
             this.cmbDefaultMode.FormattingEnabled = true;
             this.cmbDefaultMode.Items.AddRange(new object[2]
             {
-                (object) "Replace",
-                (object) "Append"
+                "Replace",
+                "Append"
             });
             this.cmbDefaultMode.Size = new System.Drawing.Size(190, 21);
             this.cmbDefaultMode.TabIndex = 1;
@@ -164,19 +164,19 @@ namespace AutomatedScriptUtility.MDC_Forms
             this.label3.Size = new System.Drawing.Size(78, 13);
             this.label3.TabIndex = 7;
             this.label3.Text = "Message name:";
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 133);
-            this.Controls.Add((Control) this.label3);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.label1);
-            this.Controls.Add((Control) this.txtMessageName);
-            this.Controls.Add((Control) this.cmbDefaultMode);
-            this.Controls.Add((Control) this.txtAddress);
-            this.Controls.Add((Control) this.btnOK);
-            this.Controls.Add((Control) this.btnCancel);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.txtMessageName);
+            this.Controls.Add(this.cmbDefaultMode);
+            this.Controls.Add(this.txtAddress);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

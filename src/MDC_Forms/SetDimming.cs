@@ -143,9 +143,9 @@ namespace AutomatedScriptUtility.MDC_Forms
             this.cmbType.FormattingEnabled = true;
             this.cmbType.Items.AddRange(new object[3]
             {
-                (object) "Auto",
-                (object) "Manual",
-                (object) "Schedule"
+                "Auto",
+                "Manual",
+                "Schedule"
             });
             this.cmbType.Size = new System.Drawing.Size(190, 21);
             this.cmbType.TabIndex = 1;
@@ -167,19 +167,19 @@ namespace AutomatedScriptUtility.MDC_Forms
             this.label3.Size = new System.Drawing.Size(84, 13);
             this.label3.TabIndex = 7;
             this.label3.Text = "Dimming level:";
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 133);
-            this.Controls.Add((Control) this.label3);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.label1);
-            this.Controls.Add((Control) this.txtDimmingLevel);
-            this.Controls.Add((Control) this.cmbType);
-            this.Controls.Add((Control) this.txtAddress);
-            this.Controls.Add((Control) this.btnOK);
-            this.Controls.Add((Control) this.btnCancel);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.txtDimmingLevel);
+            this.Controls.Add(this.cmbType);
+            this.Controls.Add(this.txtAddress);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

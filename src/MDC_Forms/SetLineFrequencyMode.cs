@@ -126,9 +126,9 @@ namespace AutomatedScriptUtility.MDC_Forms
             this.cmbLineFrequency.FormattingEnabled = true;
             this.cmbLineFrequency.Items.AddRange(new object[3]
             {
-                (object) "Auto",
-                (object) "50 Hz",
-                (object) "60 Hz"
+                "Auto",
+                "50 Hz",
+                "60 Hz"
             });
             this.cmbLineFrequency.Size = new System.Drawing.Size(190, 21);
             this.cmbLineFrequency.TabIndex = 1;
@@ -139,17 +139,17 @@ namespace AutomatedScriptUtility.MDC_Forms
             this.label2.Size = new System.Drawing.Size(90, 13);
             this.label2.TabIndex = 5;
             this.label2.Text = "Line frequency:";
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 107);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.label1);
-            this.Controls.Add((Control) this.cmbLineFrequency);
-            this.Controls.Add((Control) this.txtAddress);
-            this.Controls.Add((Control) this.btnOK);
-            this.Controls.Add((Control) this.btnCancel);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.cmbLineFrequency);
+            this.Controls.Add(this.txtAddress);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

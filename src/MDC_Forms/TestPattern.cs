@@ -126,19 +126,19 @@ namespace AutomatedScriptUtility.MDC_Forms
             this.cmbPattern.FormattingEnabled = true;
             this.cmbPattern.Items.AddRange(new object[13]
             {
-                (object) "All Off",
-                (object) "All On",
-                (object) "Cycle Patterns",
-                (object) "Logo",
-                (object) "Even Diagonals",
-                (object) "Even Horizontal Bars",
-                (object) "Even Vertical Bars",
-                (object) "Odd Diagonals",
-                (object) "Odd Horizontal Bars",
-                (object) "Odd Vertical Bars",
-                (object) "Rotate Columns",
-                (object) "Rotate Rows",
-                (object) "Stop Pattern"
+                "All Off",
+                "All On",
+                "Cycle Patterns",
+                "Logo",
+                "Even Diagonals",
+                "Even Horizontal Bars",
+                "Even Vertical Bars",
+                "Odd Diagonals",
+                "Odd Horizontal Bars",
+                "Odd Vertical Bars",
+                "Rotate Columns",
+                "Rotate Rows",
+                "Stop Pattern"
             });
             this.cmbPattern.Size = new System.Drawing.Size(190, 21);
             this.cmbPattern.TabIndex = 1;
@@ -149,17 +149,17 @@ namespace AutomatedScriptUtility.MDC_Forms
             this.label2.Size = new System.Drawing.Size(48, 13);
             this.label2.TabIndex = 5;
             this.label2.Text = "Pattern:";
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 107);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.label1);
-            this.Controls.Add((Control) this.cmbPattern);
-            this.Controls.Add((Control) this.txtAddress);
-            this.Controls.Add((Control) this.btnOK);
-            this.Controls.Add((Control) this.btnCancel);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.cmbPattern);
+            this.Controls.Add(this.txtAddress);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.btnCancel);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

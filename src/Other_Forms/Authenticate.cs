@@ -73,7 +73,7 @@ namespace AutomatedScriptUtility.Other_Forms
         {
             if (this.txtAddress.Text == "" || this.txtPassword.Text == "" || this.txtTimeout.Text == "")
             {
-                int num1 = (int) MessageBox.Show("Missing one or more parameters.");
+                MessageBox.Show("Missing one or more parameters.");
                 this.txtAddress.Focus();
             }
             else
@@ -85,7 +85,7 @@ namespace AutomatedScriptUtility.Other_Forms
                 }
                 catch (Exception)
                 {
-                    int num2 = (int) MessageBox.Show("One or more parameters are incorrectly formatted.");
+                    MessageBox.Show("One or more parameters are incorrectly formatted.");
                     this.txtAddress.Focus();
                     return;
                 }
@@ -181,20 +181,20 @@ namespace AutomatedScriptUtility.Other_Forms
             this.chkSendAsHash.TabIndex = 3;
             this.chkSendAsHash.Text = "Send as hash";
             this.chkSendAsHash.UseVisualStyleBackColor = true;
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 151);
-            this.Controls.Add((Control) this.chkSendAsHash);
-            this.Controls.Add((Control) this.label3);
-            this.Controls.Add((Control) this.txtTimeout);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.txtPassword);
-            this.Controls.Add((Control) this.btnCancel);
-            this.Controls.Add((Control) this.btnOK);
-            this.Controls.Add((Control) this.txtAddress);
-            this.Controls.Add((Control) this.label1);
+            this.Controls.Add(this.chkSendAsHash);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.txtTimeout);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.txtPassword);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.txtAddress);
+            this.Controls.Add(this.label1);
             this.MaximizeBox = false;
             this.Name = "Authenticate";
             this.Text = "Authenticate";

@@ -142,7 +142,7 @@ namespace AutomatedScriptUtility.Other_Forms
             bool remote = this.rdoRemote.Checked;
             if (this.txtName.Text == "" || this.txtTimeout.Text == "" || this.txtMaxRetries.Text == "" || (remote && (this.txtIPAddress.Text == "" || this.txtPort.Text == "")) || (!remote && (this.txtComPort.Text == "" || this.cmbBaudRate.Text == "")) || (this.chkOverride.Checked && this.txtAddress.Text == ""))
             {
-                int num1 = (int) MessageBox.Show("Missing one or more parameters.");
+                MessageBox.Show("Missing one or more parameters.");
                 this.txtName.Focus();
                 return;
             }
@@ -167,7 +167,7 @@ namespace AutomatedScriptUtility.Other_Forms
             }
             catch (Exception)
             {
-                int num2 = (int) MessageBox.Show("One or more parameters are incorrectly formatted.");
+                MessageBox.Show("One or more parameters are incorrectly formatted.");
                 this.txtName.Focus();
                 return;
             }
@@ -175,7 +175,7 @@ namespace AutomatedScriptUtility.Other_Forms
             {
                 if (i != this.editIndex && this.commList[i].CommunicationName == this.txtName.Text)
                 {
-                    int num3 = (int) MessageBox.Show("A communication with this name already exists.");
+                    MessageBox.Show("A communication with this name already exists.");
                     this.txtName.Focus();
                     return;
                 }
@@ -286,14 +286,14 @@ namespace AutomatedScriptUtility.Other_Forms
             this.cmbBaudRate.FormattingEnabled = true;
             this.cmbBaudRate.Items.AddRange(new object[8]
             {
-                (object) "1200",
-                (object) "2400",
-                (object) "4800",
-                (object) "9600",
-                (object) "19200",
-                (object) "38400",
-                (object) "57600",
-                (object) "115200"
+                "1200",
+                "2400",
+                "4800",
+                "9600",
+                "19200",
+                "38400",
+                "57600",
+                "115200"
             });
             this.cmbBaudRate.Location = new System.Drawing.Point(120, 84);
             this.cmbBaudRate.Name = "cmbBaudRate";
@@ -377,31 +377,31 @@ namespace AutomatedScriptUtility.Other_Forms
             this.btnCancel.Text = "&Cancel";
             this.btnCancel.UseVisualStyleBackColor = true;
             this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 282);
-            this.Controls.Add((Control) this.txtAddress);
-            this.Controls.Add((Control) this.chkOverride);
-            this.Controls.Add((Control) this.txtMaxRetries);
-            this.Controls.Add((Control) this.label7);
-            this.Controls.Add((Control) this.txtTimeout);
-            this.Controls.Add((Control) this.label6);
-            this.Controls.Add((Control) this.txtPort);
-            this.Controls.Add((Control) this.label5);
-            this.Controls.Add((Control) this.txtIPAddress);
-            this.Controls.Add((Control) this.label4);
-            this.Controls.Add((Control) this.cmbBaudRate);
-            this.Controls.Add((Control) this.label3);
-            this.Controls.Add((Control) this.txtComPort);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.rdoRemote);
-            this.Controls.Add((Control) this.rdoDirect);
-            this.Controls.Add((Control) this.txtName);
-            this.Controls.Add((Control) this.label1);
-            this.Controls.Add((Control) this.btnCancel);
-            this.Controls.Add((Control) this.btnOK);
+            this.Controls.Add(this.txtAddress);
+            this.Controls.Add(this.chkOverride);
+            this.Controls.Add(this.txtMaxRetries);
+            this.Controls.Add(this.label7);
+            this.Controls.Add(this.txtTimeout);
+            this.Controls.Add(this.label6);
+            this.Controls.Add(this.txtPort);
+            this.Controls.Add(this.label5);
+            this.Controls.Add(this.txtIPAddress);
+            this.Controls.Add(this.label4);
+            this.Controls.Add(this.cmbBaudRate);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.txtComPort);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.rdoRemote);
+            this.Controls.Add(this.rdoDirect);
+            this.Controls.Add(this.txtName);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.btnOK);
             this.MaximizeBox = false;
             this.Name = "CommDialog";
             this.Text = "Add Communication";

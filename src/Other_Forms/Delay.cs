@@ -59,7 +59,7 @@ namespace AutomatedScriptUtility.Other_Forms
         {
             if (this.txtMilliseconds.Text == "")
             {
-                int num1 = (int) MessageBox.Show("Missing one or more parameters.");
+                MessageBox.Show("Missing one or more parameters.");
                 this.txtMilliseconds.Focus();
             }
             else
@@ -70,7 +70,7 @@ namespace AutomatedScriptUtility.Other_Forms
                 }
                 catch (Exception)
                 {
-                    int num2 = (int) MessageBox.Show("One or more parameters are incorrectly formatted.");
+                    MessageBox.Show("One or more parameters are incorrectly formatted.");
                     this.txtMilliseconds.Focus();
                     return;
                 }
@@ -139,16 +139,16 @@ namespace AutomatedScriptUtility.Other_Forms
             this.chkReconnect.TabIndex = 1;
             this.chkReconnect.Text = "Reconnect";
             this.chkReconnect.UseVisualStyleBackColor = true;
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 99);
-            this.Controls.Add((Control) this.chkReconnect);
-            this.Controls.Add((Control) this.btnCancel);
-            this.Controls.Add((Control) this.btnOK);
-            this.Controls.Add((Control) this.txtMilliseconds);
-            this.Controls.Add((Control) this.label1);
+            this.Controls.Add(this.chkReconnect);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.txtMilliseconds);
+            this.Controls.Add(this.label1);
             this.MaximizeBox = false;
             this.Name = "Delay";
             this.Text = "Delay";

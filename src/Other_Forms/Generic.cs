@@ -32,7 +32,7 @@ namespace AutomatedScriptUtility.Other_Forms
         {
             if (this.txtAddress.Text == "")
             {
-                int num1 = (int) MessageBox.Show("Missing one or more parameters.");
+                MessageBox.Show("Missing one or more parameters.");
                 this.txtAddress.Focus();
             }
             else
@@ -43,7 +43,7 @@ namespace AutomatedScriptUtility.Other_Forms
                 }
                 catch (Exception)
                 {
-                    int num2 = (int) MessageBox.Show("One or more parameters are incorrectly formatted.");
+                    MessageBox.Show("One or more parameters are incorrectly formatted.");
                     this.txtAddress.Focus();
                     return;
                 }
@@ -104,15 +104,15 @@ namespace AutomatedScriptUtility.Other_Forms
             this.label1.Size = new System.Drawing.Size(48, 13);
             this.label1.TabIndex = 3;
             this.label1.Text = "Address:";
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 76);
-            this.Controls.Add((Control) this.btnCancel);
-            this.Controls.Add((Control) this.btnOK);
-            this.Controls.Add((Control) this.txtAddress);
-            this.Controls.Add((Control) this.label1);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.txtAddress);
+            this.Controls.Add(this.label1);
             this.MaximizeBox = false;
             this.Name = "Generic";
             this.Text = "Generic";

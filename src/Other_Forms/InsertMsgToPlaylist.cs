@@ -128,9 +128,9 @@ namespace AutomatedScriptUtility.Other_Forms
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-          if (this.txtAddress.Text == "" || this.txtDuration.Text == "" || (this.txtRotationFrequency.Text == "" || this.txtMessageName.Text == "") || (this.txtRuntimes.Text == "" || this.cmbActivationPriority.Text == "" || (this.cmbMessageMode.Text == "" || this.cmbMessagePriority.Text == "")))
+          if (this.txtAddress.Text == "" || this.txtDuration.Text == "" || this.txtRotationFrequency.Text == "" || this.txtMessageName.Text == "" || this.txtRuntimes.Text == "" || this.cmbActivationPriority.Text == "" || this.cmbMessageMode.Text == "" || this.cmbMessagePriority.Text == "")
           {
-            int num1 = (int) MessageBox.Show("Missing one or more parameters.");
+            MessageBox.Show("Missing one or more parameters.");
             this.txtAddress.Focus();
           }
           else
@@ -144,7 +144,7 @@ namespace AutomatedScriptUtility.Other_Forms
             }
             catch (Exception)
             {
-              int num2 = (int) MessageBox.Show("One or more parameters are incorrectly formatted.");
+              MessageBox.Show("One or more parameters are incorrectly formatted.");
               this.txtAddress.Focus();
               return;
             }
@@ -279,8 +279,8 @@ namespace AutomatedScriptUtility.Other_Forms
           this.cmbMessagePriority.FormattingEnabled = true;
           this.cmbMessagePriority.Items.AddRange(new object[2]
           {
-            (object) "High",
-            (object) "Low"
+            "High",
+            "Low"
           });
           this.cmbMessagePriority.Location = new System.Drawing.Point(120, 166);
           this.cmbMessagePriority.Name = "cmbMessagePriority";
@@ -291,10 +291,10 @@ namespace AutomatedScriptUtility.Other_Forms
           this.cmbActivationPriority.FormattingEnabled = true;
           this.cmbActivationPriority.Items.AddRange(new object[4]
           {
-            (object) "Normal",
-            (object) "Append",
-            (object) "High",
-            (object) "Immediate"
+            "Normal",
+            "Append",
+            "High",
+            "Immediate"
           });
           this.cmbActivationPriority.Location = new System.Drawing.Point(120, 193);
           this.cmbActivationPriority.Name = "cmbActivationPriority";
@@ -311,38 +311,38 @@ namespace AutomatedScriptUtility.Other_Forms
           this.cmbMessageMode.FormattingEnabled = true;
           this.cmbMessageMode.Items.AddRange(new object[3]
           {
-            (object) "Normal",
-            (object) "Auto Delete",
-            (object) "Log"
+            "Normal",
+            "Auto Delete",
+            "Log"
           });
           this.cmbMessageMode.Location = new System.Drawing.Point(120, 139);
           this.cmbMessageMode.Name = "cmbMessageMode";
           this.cmbMessageMode.Size = new System.Drawing.Size(190, 21);
           this.cmbMessageMode.TabIndex = 5;
           this.cmbMessageMode.Text = "Normal";
-          this.AcceptButton = (IButtonControl) this.btnOK;
+          this.AcceptButton = this.btnOK;
           this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
           this.AutoScaleMode = AutoScaleMode.Font;
-          this.CancelButton = (IButtonControl) this.btnCancel;
+          this.CancelButton = this.btnCancel;
           this.ClientSize = new System.Drawing.Size(323, 256);
-          this.Controls.Add((Control) this.cmbMessageMode);
-          this.Controls.Add((Control) this.label8);
-          this.Controls.Add((Control) this.cmbActivationPriority);
-          this.Controls.Add((Control) this.cmbMessagePriority);
-          this.Controls.Add((Control) this.txtRotationFrequency);
-          this.Controls.Add((Control) this.txtRuntimes);
-          this.Controls.Add((Control) this.txtDuration);
-          this.Controls.Add((Control) this.label7);
-          this.Controls.Add((Control) this.label6);
-          this.Controls.Add((Control) this.label5);
-          this.Controls.Add((Control) this.label4);
-          this.Controls.Add((Control) this.label3);
-          this.Controls.Add((Control) this.label2);
-          this.Controls.Add((Control) this.txtMessageName);
-          this.Controls.Add((Control) this.btnCancel);
-          this.Controls.Add((Control) this.btnOK);
-          this.Controls.Add((Control) this.txtAddress);
-          this.Controls.Add((Control) this.label1);
+          this.Controls.Add(this.cmbMessageMode);
+          this.Controls.Add(this.label8);
+          this.Controls.Add(this.cmbActivationPriority);
+          this.Controls.Add(this.cmbMessagePriority);
+          this.Controls.Add(this.txtRotationFrequency);
+          this.Controls.Add(this.txtRuntimes);
+          this.Controls.Add(this.txtDuration);
+          this.Controls.Add(this.label7);
+          this.Controls.Add(this.label6);
+          this.Controls.Add(this.label5);
+          this.Controls.Add(this.label4);
+          this.Controls.Add(this.label3);
+          this.Controls.Add(this.label2);
+          this.Controls.Add(this.txtMessageName);
+          this.Controls.Add(this.btnCancel);
+          this.Controls.Add(this.btnOK);
+          this.Controls.Add(this.txtAddress);
+          this.Controls.Add(this.label1);
           this.Icon = (System.Drawing.Icon) componentResourceManager.GetObject("$this.Icon");
           this.MaximizeBox = false;
           this.MaximumSize = new System.Drawing.Size(331, 290);

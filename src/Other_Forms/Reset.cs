@@ -60,7 +60,7 @@ namespace AutomatedScriptUtility.Other_Forms
         {
             if (this.txtAddress.Text == "" || this.txtClearMemory.Text == "" || this.txtRetries.Text == "")
             {
-                int num1 = (int) MessageBox.Show("Missing one or more parameters.");
+                MessageBox.Show("Missing one or more parameters.");
                 this.txtAddress.Focus();
             }
             else
@@ -73,7 +73,7 @@ namespace AutomatedScriptUtility.Other_Forms
                 }
                 catch (Exception)
                 {
-                    int num2 = (int) MessageBox.Show("One or more parameters are incorrectly formatted.");
+                    MessageBox.Show("One or more parameters are incorrectly formatted.");
                     this.txtAddress.Focus();
                     return;
                 }
@@ -162,19 +162,19 @@ namespace AutomatedScriptUtility.Other_Forms
             this.label3.Size = new System.Drawing.Size(43, 13);
             this.label3.TabIndex = 7;
             this.label3.Text = "Retries:";
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 128);
-            this.Controls.Add((Control) this.label3);
-            this.Controls.Add((Control) this.txtRetries);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.txtClearMemory);
-            this.Controls.Add((Control) this.btnCancel);
-            this.Controls.Add((Control) this.btnOK);
-            this.Controls.Add((Control) this.txtAddress);
-            this.Controls.Add((Control) this.label1);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.txtRetries);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.txtClearMemory);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.txtAddress);
+            this.Controls.Add(this.label1);
             this.MaximizeBox = false;
             this.Name = "Reset";
             this.Text = "Reset Display";

@@ -73,7 +73,7 @@ namespace AutomatedScriptUtility.Other_Forms
         {
             if (this.txtAddress.Text == "" || this.txtFilePath.Text == "" || this.txtDestinationPath.Text == "")
             {
-                int num1 = (int) MessageBox.Show("Missing one or more parameters.");
+                MessageBox.Show("Missing one or more parameters.");
                 this.txtAddress.Focus();
             }
             else
@@ -84,7 +84,7 @@ namespace AutomatedScriptUtility.Other_Forms
                 }
                 catch (Exception)
                 {
-                    int num2 = (int) MessageBox.Show("One or more parameters are incorrectly formatted.");
+                    MessageBox.Show("One or more parameters are incorrectly formatted.");
                     this.txtAddress.Focus();
                     return;
                 }
@@ -177,20 +177,20 @@ namespace AutomatedScriptUtility.Other_Forms
             this.chkCompress.TabIndex = 3;
             this.chkCompress.Text = "Compress";
             this.chkCompress.UseVisualStyleBackColor = true;
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 154);
-            this.Controls.Add((Control) this.chkCompress);
-            this.Controls.Add((Control) this.label3);
-            this.Controls.Add((Control) this.txtDestinationPath);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.txtFilePath);
-            this.Controls.Add((Control) this.label1);
-            this.Controls.Add((Control) this.txtAddress);
-            this.Controls.Add((Control) this.btnCancel);
-            this.Controls.Add((Control) this.btnOK);
+            this.Controls.Add(this.chkCompress);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.txtDestinationPath);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.txtFilePath);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.txtAddress);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.btnOK);
             this.MaximizeBox = false;
             this.Name = "SendFile";
             this.Text = "Send File";

@@ -117,7 +117,7 @@ namespace AutomatedScriptUtility.Other_Forms
         {
             if (this.txtAddress.Text == "" || this.txtOffset.Text == "" || this.txtLength.Text == "" || (this.rbText.Checked && this.txtData.Text == "") || (this.rbFile.Checked && this.txtFilePath.Text == ""))
             {
-                int num1 = (int) MessageBox.Show("Missing one or more parameters.");
+                MessageBox.Show("Missing one or more parameters.");
                 this.txtAddress.Focus();
             }
             else
@@ -130,7 +130,7 @@ namespace AutomatedScriptUtility.Other_Forms
                 }
                 catch (Exception)
                 {
-                    int num2 = (int) MessageBox.Show("One or more parameters are incorrectly formatted.");
+                    MessageBox.Show("One or more parameters are incorrectly formatted.");
                     this.txtAddress.Focus();
                     return;
                 }
@@ -280,27 +280,27 @@ namespace AutomatedScriptUtility.Other_Forms
             this.label6.Size = new System.Drawing.Size(51, 13);
             this.label6.TabIndex = 15;
             this.label6.Text = "File path:";
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 266);
-            this.Controls.Add((Control) this.label6);
-            this.Controls.Add((Control) this.txtFilePath);
-            this.Controls.Add((Control) this.label5);
-            this.Controls.Add((Control) this.txtData);
-            this.Controls.Add((Control) this.rbFile);
-            this.Controls.Add((Control) this.rbText);
-            this.Controls.Add((Control) this.label4);
-            this.Controls.Add((Control) this.chkUpdateDisplay);
-            this.Controls.Add((Control) this.label3);
-            this.Controls.Add((Control) this.txtLength);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.txtOffset);
-            this.Controls.Add((Control) this.btnCancel);
-            this.Controls.Add((Control) this.btnOK);
-            this.Controls.Add((Control) this.txtAddress);
-            this.Controls.Add((Control) this.label1);
+            this.Controls.Add(this.label6);
+            this.Controls.Add(this.txtFilePath);
+            this.Controls.Add(this.label5);
+            this.Controls.Add(this.txtData);
+            this.Controls.Add(this.rbFile);
+            this.Controls.Add(this.rbText);
+            this.Controls.Add(this.label4);
+            this.Controls.Add(this.chkUpdateDisplay);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.txtLength);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.txtOffset);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.txtAddress);
+            this.Controls.Add(this.label1);
             this.MaximizeBox = false;
             this.Name = "SendRTD";
             this.Text = "Send RTD";

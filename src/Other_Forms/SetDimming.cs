@@ -60,7 +60,7 @@ namespace AutomatedScriptUtility.Other_Forms
         {
             if (this.txtAddress.Text == "" || this.txtDimmingLevel.Text == "")
             {
-                int num1 = (int) MessageBox.Show("Missing one or more parameters.");
+                MessageBox.Show("Missing one or more parameters.");
                 this.txtAddress.Focus();
             }
             else
@@ -72,7 +72,7 @@ namespace AutomatedScriptUtility.Other_Forms
                 }
                 catch (Exception)
                 {
-                    int num2 = (int) MessageBox.Show("One or more parameters are incorrectly formatted.");
+                    MessageBox.Show("One or more parameters are incorrectly formatted.");
                     this.txtAddress.Focus();
                     return;
                 }
@@ -141,9 +141,9 @@ namespace AutomatedScriptUtility.Other_Forms
             this.cmbDimmingType.FormattingEnabled = true;
             this.cmbDimmingType.Items.AddRange(new object[3]
             {
-                (object) "Auto",
-                (object) "Manual",
-                (object) "Schedule"
+                "Auto",
+                "Manual",
+                "Schedule"
             });
             this.cmbDimmingType.Location = new System.Drawing.Point(120, 35);
             this.cmbDimmingType.Name = "cmbDimmingType";
@@ -168,19 +168,19 @@ namespace AutomatedScriptUtility.Other_Forms
             this.label3.Size = new System.Drawing.Size(80, 13);
             this.label3.TabIndex = 7;
             this.label3.Text = "Dimming level:";
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 128);
-            this.Controls.Add((Control) this.label3);
-            this.Controls.Add((Control) this.txtDimmingLevel);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.cmbDimmingType);
-            this.Controls.Add((Control) this.label1);
-            this.Controls.Add((Control) this.txtAddress);
-            this.Controls.Add((Control) this.btnCancel);
-            this.Controls.Add((Control) this.btnOK);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.txtDimmingLevel);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.cmbDimmingType);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.txtAddress);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.btnOK);
             this.MaximizeBox = false;
             this.Name = "SetDimming";
             this.Text = "Set Dimming";

@@ -74,7 +74,7 @@ namespace AutomatedScriptUtility.Other_Forms
         {
             if (this.txtAddress.Text == "" || this.txtRetries.Text == "")
             {
-                int num1 = (int) MessageBox.Show("Missing one or more parameters.");
+                MessageBox.Show("Missing one or more parameters.");
                 this.txtAddress.Focus();
             }
             else
@@ -86,7 +86,7 @@ namespace AutomatedScriptUtility.Other_Forms
                 }
                 catch (Exception)
                 {
-                    int num2 = (int) MessageBox.Show("One or more parameters are incorrectly formatted.");
+                    MessageBox.Show("One or more parameters are incorrectly formatted.");
                     this.txtAddress.Focus();
                     return;
                 }
@@ -157,18 +157,18 @@ namespace AutomatedScriptUtility.Other_Forms
             this.cmbDisplayMode.FormattingEnabled = true;
             this.cmbDisplayMode.Items.AddRange(new object[12]
             {
-                (object) "Boot",
-                (object) "Debug",
-                (object) "Defrag",
-                (object) "Dip Switch Test Pattern",
-                (object) "Driver Error",
-                (object) "Edit",
-                (object) "Normal",
-                (object) "Pixel Test",
-                (object) "Reinitialize File System",
-                (object) "Reset",
-                (object) "Standby",
-                (object) "Test Pattern"
+                "Boot",
+                "Debug",
+                "Defrag",
+                "Dip Switch Test Pattern",
+                "Driver Error",
+                "Edit",
+                "Normal",
+                "Pixel Test",
+                "Reinitialize File System",
+                "Reset",
+                "Standby",
+                "Test Pattern"
             });
             this.cmbDisplayMode.Location = new System.Drawing.Point(120, 35);
             this.cmbDisplayMode.Name = "cmbDisplayMode";
@@ -185,26 +185,26 @@ namespace AutomatedScriptUtility.Other_Forms
             this.cmbTestPattern.FormattingEnabled = true;
             this.cmbTestPattern.Items.AddRange(new object[20]
             {
-                (object) "All Blue On",
-                (object) "All Green On",
-                (object) "All Off",
-                (object) "All On",
-                (object) "All Red On",
-                (object) "All White On",
-                (object) "Cycle Boot Sequence",
-                (object) "Cycle Patterns",
-                (object) "Logo",
-                (object) "Even Diagonals",
-                (object) "Even Horizontal Bars",
-                (object) "Even Vertical Bars",
-                (object) "Loop Boot Sequence",
-                (object) "Module Numbers",
-                (object) "Odd Diagonals",
-                (object) "Odd Horizontal Bars",
-                (object) "Odd Vertical Bars",
-                (object) "Rotate Columns",
-                (object) "Rotate Rows",
-                (object) "Gradient"
+                "All Blue On",
+                "All Green On",
+                "All Off",
+                "All On",
+                "All Red On",
+                "All White On",
+                "Cycle Boot Sequence",
+                "Cycle Patterns",
+                "Logo",
+                "Even Diagonals",
+                "Even Horizontal Bars",
+                "Even Vertical Bars",
+                "Loop Boot Sequence",
+                "Module Numbers",
+                "Odd Diagonals",
+                "Odd Horizontal Bars",
+                "Odd Vertical Bars",
+                "Rotate Columns",
+                "Rotate Rows",
+                "Gradient"
             });
             this.cmbTestPattern.Location = new System.Drawing.Point(120, 61);
             this.cmbTestPattern.Name = "cmbTestPattern";
@@ -229,21 +229,21 @@ namespace AutomatedScriptUtility.Other_Forms
             this.label4.Size = new System.Drawing.Size(47, 13);
             this.label4.TabIndex = 9;
             this.label4.Text = "Retries:";
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 154);
-            this.Controls.Add((Control) this.label4);
-            this.Controls.Add((Control) this.txtRetries);
-            this.Controls.Add((Control) this.label3);
-            this.Controls.Add((Control) this.cmbTestPattern);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.cmbDisplayMode);
-            this.Controls.Add((Control) this.label1);
-            this.Controls.Add((Control) this.txtAddress);
-            this.Controls.Add((Control) this.btnCancel);
-            this.Controls.Add((Control) this.btnOK);
+            this.Controls.Add(this.label4);
+            this.Controls.Add(this.txtRetries);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.cmbTestPattern);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.cmbDisplayMode);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.txtAddress);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.btnOK);
             this.MaximizeBox = false;
             this.Name = "SetDisplayMode";
             this.Text = "Set Display Mode";

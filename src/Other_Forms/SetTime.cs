@@ -64,7 +64,7 @@ namespace AutomatedScriptUtility.Other_Forms
         {
             if (this.txtAddress.Text == "")
             {
-                int num1 = (int) MessageBox.Show("Missing one or more parameters.");
+                MessageBox.Show("Missing one or more parameters.");
                 this.txtAddress.Focus();
             }
             else
@@ -75,7 +75,7 @@ namespace AutomatedScriptUtility.Other_Forms
                 }
                 catch (Exception)
                 {
-                    int num2 = (int) MessageBox.Show("One or more parameters are incorrectly formatted.");
+                    MessageBox.Show("One or more parameters are incorrectly formatted.");
                     this.txtAddress.Focus();
                     return;
                 }
@@ -159,18 +159,18 @@ namespace AutomatedScriptUtility.Other_Forms
             this.chkUseCurrentTime.Text = "Use current time";
             this.chkUseCurrentTime.UseVisualStyleBackColor = true;
             this.chkUseCurrentTime.CheckedChanged += new System.EventHandler(this.chkUseCurrentTime_CheckedChanged);
-            this.AcceptButton = (IButtonControl) this.btnOK;
+            this.AcceptButton = this.btnOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl) this.btnCancel;
+            this.CancelButton = this.btnCancel;
             this.ClientSize = new System.Drawing.Size(323, 125);
-            this.Controls.Add((Control) this.chkUseCurrentTime);
-            this.Controls.Add((Control) this.dtpTime);
-            this.Controls.Add((Control) this.label2);
-            this.Controls.Add((Control) this.btnCancel);
-            this.Controls.Add((Control) this.btnOK);
-            this.Controls.Add((Control) this.txtAddress);
-            this.Controls.Add((Control) this.label1);
+            this.Controls.Add(this.chkUseCurrentTime);
+            this.Controls.Add(this.dtpTime);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.txtAddress);
+            this.Controls.Add(this.label1);
             this.MaximizeBox = false;
             this.Name = "SetTime";
             this.Text = "Set Time";
