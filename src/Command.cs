@@ -62,9 +62,9 @@ namespace AutomatedScriptUtility
           DateTime now = DateTime.Now;
           Log e;
           if (iError != V15NetLib.V15NetError.NO_ERROR)
-            e = new Log(iError.ToString(), "M2 Authenticate", System.Drawing.Color.LightPink, now, commName, "Address: " + (object) this.DisplayAddress + "\nAccess timeout: " + this.AccessTimeout.ToString() + "\nPassword: ********" + "\nSend as hash: " + this.SendAsHash.ToString());
+            e = new Log(iError.ToString(), "M2 Authenticate", System.Drawing.Color.LightPink, now, commName, "Address: " + this.DisplayAddress + "\nAccess timeout: " + this.AccessTimeout.ToString() + "\nPassword: ********" + "\nSend as hash: " + this.SendAsHash.ToString());
           else
-            e = new Log("OK", "M2 Authenticate", System.Drawing.Color.LightGreen, now, commName, "Address: " + (object) this.DisplayAddress + "\nAccess timeout: " + this.AccessTimeout.ToString() + "\nPassword: ********" + "\nSend as hash: " + this.SendAsHash.ToString());
+            e = new Log("OK", "M2 Authenticate", System.Drawing.Color.LightGreen, now, commName, "Address: " + this.DisplayAddress + "\nAccess timeout: " + this.AccessTimeout.ToString() + "\nPassword: ********" + "\nSend as hash: " + this.SendAsHash.ToString());
           this.FireLog(e);
         }
     }
@@ -223,7 +223,7 @@ namespace AutomatedScriptUtility
             try
             {
               fileStream = new FileStream(this.NewFileName, FileMode.Create, FileAccess.ReadWrite);
-              BinaryWriter binaryWriter = new BinaryWriter((Stream) fileStream);
+              BinaryWriter binaryWriter = new BinaryWriter(fileStream);
               binaryWriter.Write((byte[]) lpvFileData);
               binaryWriter.Close();
               fileStream.Close();

@@ -28,7 +28,7 @@ namespace AutomatedScriptUtility
                 Log log;
                 try
                 {
-                    object data = (object)System.IO.File.ReadAllBytes(Filename);
+                    object data = System.IO.File.ReadAllBytes(Filename);
                     iError = network.M2DeviceBootload(DisplayAddress, Option, Address, data);
                     if (iError != V15NetError.NO_ERROR)
                         log = new Log(iError.ToString(), "M2 Device Bootload", Color.LightPink, DateTime.Now, commName, details);

@@ -52,7 +52,6 @@ namespace AutomatedScriptUtility
                     set = DateTime.Now;
                 else set = Time;
                 iError = network.M2SetTime(DisplayAddress, set.ToUniversalTime());
-                DateTime exectime = DateTime.Now;
                 Log log;
                 if (iError != 0)
                 {

@@ -17,7 +17,6 @@ namespace AutomatedScriptUtility
 
         public override void Execute(V15NetworkClass network, V15NetError iError)
         {
-            string name = this.CommName;
             iError = network.MdcGetMessageList(this.DisplayAddress, ref messageList);
 
             DateTime timestamp = DateTime.Now;

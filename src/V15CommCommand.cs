@@ -31,7 +31,6 @@ namespace AutomatedScriptUtility
 
                 //  execute command
                 iError = network.M2GetStatus(DisplayAddress, ref status);
-                DateTime date = DateTime.Now;
 
                 Log log;
 
@@ -844,7 +843,7 @@ namespace AutomatedScriptUtility
                 try
                 {
                     //  execute command
-                    object objfile = (object)System.IO.File.ReadAllBytes(ActualFileName);
+                    object objfile = System.IO.File.ReadAllBytes(ActualFileName);
                     iError = network.M2SendFile(DisplayAddress, DestinationPath, DateTime.Now, objfile, Compress);
                     DateTime date = DateTime.Now;
 

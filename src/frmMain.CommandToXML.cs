@@ -1081,14 +1081,12 @@ namespace AutomatedScriptUtility
 				}
 				case "DM100Blank":
 				{
-					DM100Blank blank = (DM100Blank)(n_node.Tag);
 					n_emt = n_doc.CreateElement("BLANKSIGN");
 
 					break;
 				}
 				case "DM100GetStatus":
 				{
-					DM100GetStatus status = (DM100GetStatus)(n_node.Tag);
 					n_emt = n_doc.CreateElement("GETSTATUS");
 
 					break;

@@ -113,9 +113,7 @@ namespace AutomatedScriptUtility
                     log.Time = System.DateTime.Now;
                 }
 
-                ListViewItem tempLog = new ListViewItem();
-
-                tempLog = lvLog.Items.Add(log.Time.ToString());
+                ListViewItem tempLog = lvLog.Items.Add(log.Time.ToString());
 
                 tempLog.BackColor = log.BackColor;
                 tempLog.SubItems.Add(log.Comm);
