@@ -53,7 +53,7 @@ namespace AutomatedScriptUtility
                 else set = Time;
                 iError = network.M2SetTime(DisplayAddress, set.ToUniversalTime());
                 Log log;
-                if (iError != 0)
+                if (iError != V15NetError.NO_ERROR)
                 {
                     if (UseCurrentTime)
                         log = new Log(iError.ToString(), "M2 Set Time", System.Drawing.Color.LightPink, DateTime.Now, comport, "Address: " + DisplayAddress.ToString() + "\n Time: " + set.ToString());

@@ -34,7 +34,7 @@ namespace AutomatedScriptUtility
                 iError = network.M2StopSchedule(DisplayAddress, AutoDelete);
                 DateTime exectime = DateTime.Now;
                 Log log;
-                if (iError != 0)
+                if (iError != V15NetError.NO_ERROR)
                 {
                     
                     log = new Log(iError.ToString(), "M2 Stop Schedule", System.Drawing.Color.LightPink, exectime, comport, "Address: "+ DisplayAddress.ToString()+ "\nAuto delete: "+ AutoDelete.ToString());

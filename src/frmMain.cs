@@ -170,7 +170,7 @@ namespace AutomatedScriptUtility
 
             if (dlg.DialogResult == DialogResult.OK)
             {
-                if (dlg.ConnectionType == 0)
+                if (dlg.ConnectionType == Comm.ConnectionType.Direct)
                 {
                     newConnection = Comm.ConnectionType.Direct;
                 }
