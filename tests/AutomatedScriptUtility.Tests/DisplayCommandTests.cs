@@ -10,7 +10,7 @@ using Xunit;
 
 namespace AutomatedScriptUtility.Tests
 {
-    // Jobs 10 and 11: every M2 (resp. MDC) command in one script, run by the engine against the stand-in display;
+    // Every M2 (resp. MDC) command in one script, run by the engine against the stand-in display;
     // later commands read what earlier ones sent.
     public class DisplayCommandTests
     {
