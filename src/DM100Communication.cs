@@ -252,19 +252,19 @@ namespace AutomatedScriptUtility
 
                 if (rawData[1] == "3")
                 {
-                    container.Pricestatus = Price.PriceChangeFailure;
+                    container.PriceStatus = Price.PriceChangeFailure;
                 }
                 else if(rawData[1] == "2")
                 {
-                    container.Pricestatus = Price.PriceChangeInProgress;
+                    container.PriceStatus = Price.PriceChangeInProgress;
                 }
                 else if (rawData[1] == "1")
                 {
-                    container.Pricestatus = Price.PricesCurrent;
+                    container.PriceStatus = Price.PricesCurrent;
                 }
                 else
                 {
-                    container.Pricestatus = Price.PricesHaveNotBeenSet;
+                    container.PriceStatus = Price.PricesHaveNotBeenSet;
                 }
 
                 if (rawData[2] == "M")
@@ -484,7 +484,7 @@ namespace AutomatedScriptUtility
 
         public CommStatus SignCommStatus { get; set; }
 
-        public Price Pricestatus { get; set; }
+        public Price PriceStatus { get; set; }
         
         public Dimming DimmingMode { get; set; }
 

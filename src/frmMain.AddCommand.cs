@@ -266,9 +266,9 @@ namespace AutomatedScriptUtility
                         dlgGetEnabledBroadcast.ShowDialog();
                         if (dlgGetEnabledBroadcast.DialogResult != DialogResult.OK)
                             break;
-                        M2GetBroadcastAddresses comGetBroadast = new M2GetBroadcastAddresses(dlgGetEnabledBroadcast.address);
+                        M2GetBroadcastAddresses comGetBroadcast = new M2GetBroadcastAddresses(dlgGetEnabledBroadcast.address);
                         Node = this.trvScript.SelectedNode.Nodes.Add("M2GetEnabledBroadcastAddresses");
-                        Node.Tag = comGetBroadast;
+                        Node.Tag = comGetBroadcast;
                         this.trvScript.SelectedNode.Expand();
                         break;
                     case "Enable Broadcast Address":

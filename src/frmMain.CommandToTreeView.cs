@@ -492,8 +492,8 @@ namespace AutomatedScriptUtility
                     commandNode.Tag = stop;
                     break;
                 case ("MDCTESTPATTERN"):
-                    MdcDisplayTestPattern mdcPatern = (V15NetLib.MdcDisplayTestPattern)int.Parse(node.Attributes.GetNamedItem("pattern").Value);
-                    MDCTestPattern mdcTest = new MDCTestPattern(byte.Parse(node.Attributes.GetNamedItem("addr").Value), mdcPatern);
+                    MdcDisplayTestPattern mdcPattern = (V15NetLib.MdcDisplayTestPattern)int.Parse(node.Attributes.GetNamedItem("pattern").Value);
+                    MDCTestPattern mdcTest = new MDCTestPattern(byte.Parse(node.Attributes.GetNamedItem("addr").Value), mdcPattern);
                     commandNode.Text = "MDCTestPattern";
                     commandNode.Tag = mdcTest;
                     break;

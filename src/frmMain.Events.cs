@@ -326,7 +326,7 @@ namespace AutomatedScriptUtility
             return cmds;
         }
 
-        private void InitializeBackgoundWorker()
+        private void InitializeBackgroundWorker()
         {
             worker.WorkerSupportsCancellation = true;
             worker.DoWork += new System.ComponentModel.DoWorkEventHandler(worker_DoWork);

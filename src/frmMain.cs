@@ -89,7 +89,7 @@ namespace AutomatedScriptUtility
 
             InitializeComponent();
             worker = new BackgroundWorker();
-            InitializeBackgoundWorker();
+            InitializeBackgroundWorker();
 
 
 

@@ -30,7 +30,7 @@ namespace AutomatedScriptUtility.DM100_Commands
             if (result.HasError == false)
             {
                 string commandDetails = "SignCommStatus: " + result.SignCommStatus.ToString() + Environment.NewLine;
-                commandDetails += "PriceStatus: " + result.Pricestatus.ToString() + Environment.NewLine;
+                commandDetails += "PriceStatus: " + result.PriceStatus.ToString() + Environment.NewLine;
                 commandDetails += "DimmingMode: " + result.DimmingMode.ToString() + Environment.NewLine;
                 commandDetails += "Intensity: " + result.Intensity.ToString() + Environment.NewLine;
                 commandDetails += "DescTextSupported: " + result.ProductDescriptionTextSupported.ToString();
