@@ -243,8 +243,7 @@ namespace AutomatedScriptUtility
                    // if it is a Loop node, create a loop node by getting "repeat" value from attribute.
                    if (cscriptChildNode.Name == "LOOP")
                    {
-                       TreeNode n = trvScript.TopNode;
-                       n = trvScript.TopNode.Nodes.Add("Loop", "Loop");
+                       TreeNode n = trvScript.TopNode.Nodes.Add("Loop", "Loop");
                        n.Name = "Loop";
                        n.Tag = cscriptChildNode.Attributes.GetNamedItem("repeat").Value;
                        n.Text = "Loop (" + n.Tag + ")";
