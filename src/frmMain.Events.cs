@@ -245,7 +245,15 @@ namespace AutomatedScriptUtility
                         c.CommName = comm.CommunicationName;
                         c.ComPortName = (comm.CommunicationConnection == Comm.ConnectionType.Direct) ? comm.Param1 : null;
                     }
-                    c.Execute(nc, error);
+                    try
+                    {
+                        c.Execute(nc, error);
+                    }
+                    catch (Exception ex)
+                    {
+                        AddLog(new Log(ex.Message, "Script", Color.LightPink));
+                        break;
+                    }
                 }
             }
             nc.Disconnect();

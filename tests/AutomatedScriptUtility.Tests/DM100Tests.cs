@@ -94,6 +94,35 @@ namespace AutomatedScriptUtility.Tests
         }
 
         [Fact]
+        public void ParallelRunLogsAPortWithoutSignAndRunsTheOtherToTheEnd()
+        {
+            InSignDirectory(ui =>
+            {
+                ui.Tab(0);
+                foreach (string port in new[] { "7", "3" })
+                {
+                    ui.Fill<CommDialog>(d => CommunicationTests.Direct(d, "COM" + port, port));
+                    ui.Click("btnAddComm");
+                }
+                Script.Select(ui, ui.Get<TreeView>("trvScript").Nodes[0]);
+                Add(ui, "Get Status");
+                Add(ui, "Blank Sign");
+                ui.Tab(2);
+                ui.Get<CheckBox>("chkCheckAll").Checked = true;
+                ui.Get<CheckBox>("chkParallel").Checked = true;
+                ui.Click("btnStartScript");
+                ListView log = ui.Get<ListView>("lvLog");
+                ui.Pump(() => log.Items.Count >= 3 && ui.Get<Button>("btnStartScript").Enabled);
+                Assert.Equal(new[]
+                {
+                    " Script No such file or directory LightPink",
+                    "COM7 DM100 Blank OK LightGreen",
+                    "COM7 DM100 Get Status OK LightGreen",
+                }, log.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text + " " + i.SubItems[2].Text + " " + i.SubItems[3].Text + " " + i.BackColor.Name).OrderBy(l => l));
+            });
+        }
+
+        [Fact]
         public void RepliesThatCannotBeReadAreLoggedAsErrors()
         {
             InSignDirectory(ui =>
